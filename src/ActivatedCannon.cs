@@ -1,0 +1,17 @@
+using UnityEngine;
+
+/// <summary>
+/// Concrete CannonBase that adds no behaviour of its own.
+/// </summary>
+public class ActivatedCannon : CannonBase {
+	
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}

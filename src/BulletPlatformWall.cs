@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class BulletPlatformWall : BulletBase
+{
+	void Start () 
+	{
+	
+	}
+	
+	void Update () 
+	{
+	
+	}
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class ButtonChangeCharacter : MonoBehaviour {
+
+	public int characterId;
+
+	void OnClick()
+	{
+	}
+}

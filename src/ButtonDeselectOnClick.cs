@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class ButtonDeselectOnClick : MonoBehaviour
+{
+	void OnClick()
+	{
+		UICamera.selectedObject = null;
+	}
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class ButtonDisableMenu : MonoBehaviour
+{	
+	void Start ()
+	{
+	}
+	
+	void Update ()
+	{
+	}
+}

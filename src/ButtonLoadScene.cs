@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class ButtonLoadScene : MonoBehaviour
+{
+	public string targetLevel;
+
+	void OnClick()
+	{
+		Application.LoadLevel(targetLevel);
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class ButtonMoveObject : MonoBehaviour
+{
+    public MoveTo moveTo;
+	
+	void OnClick()
+	{
+        moveTo.MoveToEnd();
+	}
+}

@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class ButtonQuitLevel : MonoBehaviour
+{
+
+	void OnClick()
+	{
+		// Quitting the overworld goes to the start menu; other levels return to their overworld.
+		if(SaveData.current.levelDataManager.levelType == LevelType.Overworld)
+		{
+			Application.LoadLevel("startMenu");
+		}
+		else
+		{
+			GameObject.Find("_LevelDetails").GetComponent<AllLevelDetails>().GetLevelDetails(SaveData.current.levelDataManager.overworldName).SetLevel();
+			
+			Application.LoadLevel("loadingQuick"); 
+		}
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class ButtonScrollMove : MonoBehaviour {	
+	
+	void Start () {	
+	}
+			
+	void Update () {
+		
+	}
+}

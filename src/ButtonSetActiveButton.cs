@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class ButtonSetActiveButton : MonoBehaviour 
+{
+	public GameObject activeObject;
+
+	void OnClick()
+	{
+		UICamera.selectedObject = activeObject;
+	}
+}

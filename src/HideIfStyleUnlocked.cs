@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class HideIfStyleUnlocked : MonoBehaviour
+{
+	
+	public int styleId;
+	
+	void Start () {
+	}
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class ItemHeal : Item
+{
+	public enum HealType
+	{
+		health,
+		ammo		
+	}
+	
+	public HealType healType = HealType.health;
+	
+	public int strength = 5;
+
+	public override void Pickup(){
+		base.Pickup();
+	}
+
+}

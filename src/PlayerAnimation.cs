@@ -1,0 +1,71 @@
+using UnityEngine;
+
+public class PlayerAnimation : MonoBehaviour
+{
+	public CameraTracker cameraTracker;
+	public tk2dAnimatedSprite sprite;
+	public PlayerMovement playerMovement;
+	public bool bIsFlipped;
+	bool started;
+	
+	/// <summary>
+	/// started is never set, so this does nothing.
+	/// </summary>
+	protected void Start ()
+	{
+		if (!started)
+		{
+		}
+	}
+	
+	public virtual void Update ()
+	{
+		
+	}
+	
+	public virtual void Flip ()
+	{
+		FlipCharacter();
+		PlayerBase.SetFacingRight(bIsFlipped);
+		bIsFlipped = !bIsFlipped;
+		print(name+".Flip()");
+		// If the camera tracker is missing, Start then Flip are called again; Start does nothing,
+		// so this repeats until the stack overflows.
+		try
+		{
+			cameraTracker.cameraLeadingX *= -1;
+		}catch (System.NullReferenceException){
+			Start();
+			Flip();
+		}
+	}
+	
+	public virtual void FlipCharacter()
+	{
+		try
+		{
+			sprite.FlipX();
+		}catch (System.NullReferenceException){
+			Start();
+			sprite.FlipX();
+		}
+	}
+	
+	public void PlayAnimation(string animation)
+	{
+		if (!sprite.IsPlaying(animation))
+		{
+			sprite.Play(animation);
+		}
+	}
+	
+	public bool IsFlipped()
+	{
+		return bIsFlipped;
+	}
+	
+	public virtual void AttackAnimation()
+	{
+		
+	}
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class RespawnEnemy : MonoBehaviour {
+
+    void Start ()
+    {
+    }
+    
+    void Update ()
+    {
+    }
+}

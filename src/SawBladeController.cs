@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class SawBladeController : MonoBehaviour
+{
+	void Start ()
+	{
+	}
+	
+	void Update ()
+	{
+	}
+}

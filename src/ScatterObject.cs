@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class ScatterObject : MonoBehaviour
+{
+	void Start ()
+	{
+	}
+	
+	void Update ()
+	{
+	}
+}

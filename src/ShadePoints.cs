@@ -1,0 +1,16 @@
+using UnityEngine;
+
+/// <summary>
+/// Start and Update are both empty, so attaching this component adds no behaviour.
+/// </summary>
+public class ShadePoints : MonoBehaviour {	
+	
+	// Use this for initialization
+	public void Start () {
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}
