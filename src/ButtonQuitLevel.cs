@@ -6,7 +6,7 @@ public class ButtonQuitLevel : MonoBehaviour
 	void OnClick()
 	{
 		// Quitting the overworld goes to the start menu; other levels return to their overworld.
-		if(SaveData.current.levelDataManager.levelType == LevelType.Overworld)
+		if(SaveData.current.levelDataManager.levelType == LevelDataManager.LevelType.overworld)
 		{
 			Application.LoadLevel("startMenu");
 		}

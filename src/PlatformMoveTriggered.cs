@@ -35,7 +35,7 @@ public class PlatformMoveTriggered : PlatformMove {
                 if (currentNode < nodes.Length-1)
                     currentNode++;
                 else {
-                    if (state == State.OneShot)
+                    if (state == State.End)
                         finished = true;
                     else if (state == State.PingPong) {
                         // At the last node, reverse and step back one, so the next target is the
@@ -52,7 +52,7 @@ public class PlatformMoveTriggered : PlatformMove {
                 if (currentNode > 0) 
                     currentNode--;
                 else {
-                    if (state == State.OneShot) 
+                    if (state == State.End) 
                         finished = true;
                     else if (state == State.PingPong) {
                         ascendingNodes = true;

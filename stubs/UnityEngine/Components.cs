@@ -63,6 +63,7 @@ namespace UnityEngine
 		}
 		public void AddRelativeForce(Vector3 f) { AddForce(transform.rotation * f); }
 		public void AddRelativeForce(Vector3 f, ForceMode mode) { AddForce(transform.rotation * f, mode); }
+		public void AddRelativeForce(float x, float y, float z, ForceMode mode) { AddRelativeForce(new Vector3(x, y, z), mode); }
 	}
 
 	public class Collision
