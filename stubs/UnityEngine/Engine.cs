@@ -300,7 +300,7 @@ namespace UnityEngine
 				foreach (FieldInfo f in t.GetFields(BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
 				{
 					bool serialized = f.IsPublic || f.IsDefined(typeof(SerializeField), false) || t.Assembly == typeof(Engine).Assembly;
-					if (!serialized || f.IsNotSerialized || f.IsInitOnly || t == typeof(MonoBehaviour)) continue;
+					if (!serialized || f.IsDefined(typeof(NonSerializedAttribute), false) || f.IsInitOnly || t == typeof(MonoBehaviour)) continue;
 					object v = f.GetValue(from);
 					if (v is IDictionary && t.Assembly != typeof(Engine).Assembly) continue;
 					f.SetValue(to, Remap(v, map));

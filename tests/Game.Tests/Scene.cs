@@ -1,0 +1,43 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Each test starts from an empty engine with its own data folder; Build makes a scene object
+/// whose fields are set before it wakes, as a loaded scene's are.
+/// </summary>
+public abstract class Scene : IDisposable
+{
+	protected Scene()
+	{
+		Engine.Reset();
+		Debug.quiet = true;
+		Debug.errors.Clear();
+		Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(Application.persistentDataPath);
+	}
+
+	public void Dispose()
+	{
+		Directory.Delete(Application.persistentDataPath, true);
+	}
+
+	protected static T Build<T>(string name, Action<T> setUp = null, Transform parent = null) where T : Component
+	{
+		GameObject go = new GameObject(name);
+		go.SetActive(false);
+		if (parent != null) go.transform.parent = parent;
+		T component = go.AddComponent<T>();
+		if (setUp != null) setUp(component);
+		go.SetActive(true);
+		return component;
+	}
+
+	protected static void Frames(int count, float seconds = 1f / 60f)
+	{
+		for (int i = 0; i < count; i++) Engine.Frame(seconds);
+	}
+}
