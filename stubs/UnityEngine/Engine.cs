@@ -20,12 +20,14 @@ namespace UnityEngine
 		internal static string pendingLevel;
 		internal static AsyncOperation pendingAsync;
 		internal static bool inFixed;
+		/// <summary>The host builds the loaded level's own objects here, before OnLevelWasLoaded is sent, as a scene's objects wake before it.</summary>
+		public static Action<string> buildScene;
 
 		/// <summary>Empties the scene and resets time, input and the loaded level: a fresh start for a test.</summary>
 		public static void Reset()
 		{
 			objects.Clear(); coroutines.Clear(); invokes.Clear(); destroyQueue.Clear(); levels.Clear();
-			pendingLevel = null; pendingAsync = null;
+			pendingLevel = null; pendingAsync = null; buildScene = null;
 			Time.time = Time.fixedTime = Time.realtimeSinceStartup = Time.deltaTime = 0f; Time.timeScale = 1f; Time.frameCount = 0;
 			Application.loadedLevelName = ""; Application.loadedLevel = 0;
 			Input.Reset(); GUI.clicked.Clear(); Resources.Clear();
@@ -99,6 +101,7 @@ namespace UnityEngine
 			if (!levels.Contains(level)) levels.Add(level);
 			Application.loadedLevelName = level;
 			Application.loadedLevel = levels.IndexOf(level);
+			if (buildScene != null) buildScene(level);
 			foreach (GameObject g in objects.ToArray()) Send(g, "OnLevelWasLoaded", Application.loadedLevel, SendMessageOptions.DontRequireReceiver);
 		}
 
