@@ -10,6 +10,8 @@ public class SlpashScript : MonoBehaviour {
 	public string loadNext;
 
 	void Awake () {
+		// The game's first code to run: the save is loaded, or made new, before the start menu.
+		SaveLoad.Load();
 		Application.targetFrameRate = 60;
 		StartCoroutine(StartLoading());
 	}

@@ -26,7 +26,9 @@ public class UIPanel : MonoBehaviour
 
 public class UISlider : MonoBehaviour
 {
-	public float sliderValue = 1f;
+	float value = 1f;
+	/// <summary>Held between 0 and 1, as a slider is.</summary>
+	public float sliderValue { get { return value; } set { this.value = Mathf.Clamp01(value); } }
 	public Transform foreground;
 }
 

@@ -26,6 +26,7 @@ namespace UnityEngine
 		/// <summary>Empties the scene and resets time, input and the loaded level: a fresh start for a test.</summary>
 		public static void Reset()
 		{
+			foreach (GameObject g in objects) { g.destroyed = true; foreach (Component c in g.components) c.destroyed = true; }
 			objects.Clear(); coroutines.Clear(); invokes.Clear(); destroyQueue.Clear(); levels.Clear();
 			pendingLevel = null; pendingAsync = null; buildScene = null;
 			Time.time = Time.fixedTime = Time.realtimeSinceStartup = Time.deltaTime = 0f; Time.timeScale = 1f; Time.frameCount = 0;
