@@ -215,6 +215,7 @@ public class GameFlowTests : Scene
 		Assert.Equal(Color.white, playable.color);
 		Assert.Equal(Color.white, full.color);
 		Assert.Equal(1f, slider.sliderValue);
+		Assert.Equal(Color.white, background.color);
 		Assert.Equal(started, target.styleObjects.ToArray());
 		Assert.True(started[0].objects[0].renderer.enabled);
 		Assert.NotNull(GameObject.Find("LoadingUIRoot"));
