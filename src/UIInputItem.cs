@@ -105,14 +105,12 @@ public class UIInputItem : MonoBehaviour
 				primaryLabel.color = editColor;
 				// Restarts the cooldown so quick repeated clicks cannot start another capture.
 				resetButton = 0; 
-				mCheck = false;
 			}
 			else
 			{
 				secondary = cInput.GetText(id, 2);
 				secondaryLabel.color = editColor;
 				resetButton = 0;
-				mCheck = false;
 			}
 			// The scheme manager is told only once cInput has stopped scanning.
 			if(cInput.scanning == false)
