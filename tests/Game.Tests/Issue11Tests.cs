@@ -53,7 +53,7 @@ public class AlertMenuInputSoundTests : Scene
 		AlertManager alerts = Alerts();
 		Application.LoadLevel("level1");
 		Frames(1);
-		Assert.False(GameObject.Find("Panel_GiantAlert") != null);
+		Assert.Null(GameObject.Find("Panel_GiantAlert"));
 
 		Touch(Build<ItemAlert>("Sign", i => { i.alertText = "Hello"; i.alertColor = Color.red; }));
 		Assert.Equal("Hello", AlertManager.targetText.text);
