@@ -41,6 +41,7 @@ public class SetTime : MonoBehaviour
 	void OnDespawned()
 	{
 		colorEffect.saturation = 1f;
+		lerpTime = 0f;
 		StyleManager.Refraction(false);
 		colorEffect.enabled = false;
 		StyleManager.worldTimeScale = 1f;
