@@ -55,6 +55,12 @@ public class Issue4Tests : Scene
 		manager.SendMessage("ResetLevel");
 	}
 
+	class Enemy : MonoBehaviour
+	{
+		public int resets;
+		void ResetTime() { resets++; }
+	}
+
 	static void Key(KeyCode key)
 	{
 		Input.Press(key);
@@ -69,6 +75,7 @@ public class Issue4Tests : Scene
 		Level(new[] { 0, 2, 999 }, 0, 1, 2);
 		GameObject bitOnly = new GameObject("bitOnly");
 		Build<StyleExclusiveGameObject>("exclusive", e => { e.styleId = 2; e.go = bitOnly; });
+		Enemy enemy = Build<Enemy>("enemy", e => e.tag = "Enemy");
 		Frames(1);
 
 		Key(KeyCode.W);
@@ -80,6 +87,7 @@ public class Issue4Tests : Scene
 		Assert.Equal("general", volume.name);
 		Assert.Equal("bit", volume.transform.parent.name);
 		Assert.True(bitOnly.activeSelf);
+		Assert.Equal(1, enemy.resets);
 		Assert.Equal(1f, Time.timeScale);
 
 		Key(KeyCode.W);
@@ -94,11 +102,14 @@ public class Issue4Tests : Scene
 	}
 
 	[Fact]
-	public void ButtonAndLevelResetSetTheStyleAndDisableStylesTurnsTheKeysOff()
+	public void LevelResetKeysButtonAndDisableStylesSetTheStyle()
 	{
-		Level(new[] { 2, 0, 999 }, 0, 2);
+		LevelData.requiredStyles.Add(1);
+		Level(new[] { 2, 0, 999 }, 0, 1, 2);
 		Assert.Equal(2, StyleManager.currentStyle);
 		Assert.Equal("", AlertManager.targetText.text);
+		Key(KeyCode.Q);
+		Assert.Equal(1, StyleManager.currentStyle);
 
 		Build<ButtonChangeStyle>("button").SendMessage("OnClick");
 		Assert.Equal(0, StyleManager.currentStyle);
@@ -147,8 +158,8 @@ public class Issue4Tests : Scene
 		StyleObject leaf = Part<StyleObjectFlipSwitch>("leaf", null);
 		StyleObjectWithChildren tree = Part<StyleObjectWithChildren>("tree", null);
 		tree.childrenObjects = new StyleObject[] { leaf };
-		StyleObjectsFlip trees = Objects<StyleObjectsFlip>("trees", tree, Part<StyleObject>("sketchTree", null));
-		trees.gameObject.AddComponent<SpawnedSetStyle>().styleObjects = trees;
+		StyleObject sketchTree = Part<StyleObject>("sketchTree", null);
+		StyleObjectsFlip trees = Objects<StyleObjectsFlip>("trees", tree, sketchTree);
 		GameObject hill = new GameObject("hill", typeof(MeshRenderer));
 		StyleObjectMultiple hills = Part<StyleObjectMultiple>("hills", null);
 		hills.objectRenderers = new[] { hill };
@@ -156,23 +167,24 @@ public class Issue4Tests : Scene
 		moon.moveTo = moon.gameObject.AddComponent<MoveTo>();
 		moon.moveTo.endPosition = new Vector3(0f, 3f, 0f);
 		StyleObjectsBG bg = Objects<StyleObjectsBG>("bg", hills, moon);
+		bg.gameObject.AddComponent<SpawnedSetStyle>().styleObjects = bg;
 		Frames(1);
 		foreach (StyleObjects objects in new StyleObjects[] { trees, bg })
 			objects.gameObject.AddComponent<StyleObjectsCreate>().CreateObjectsForStyles();
-		Assert.True(tree.renderer.enabled && leaf.renderer.enabled && hill.renderer.enabled);
 
 		Key(KeyCode.W);
-		Assert.False(trees.objects[1].renderer.enabled);
-		trees.SendMessage("OnSpawned");
-		Assert.True(trees.objects[1].renderer.enabled);
-		Assert.False(tree.renderer.enabled || leaf.renderer.enabled);
+		Assert.True(hill.renderer.enabled);
+		bg.SendMessage("OnSpawned");
+		Assert.False(hill.renderer.enabled);
 		Engine.Run(0.2f);
 		Assert.InRange(bgTween.transform.position.z, 1f, 5f);
-		Assert.True(hill.renderer.enabled);
+		Assert.True(tree.renderer.enabled && leaf.renderer.enabled);
+		Assert.False(sketchTree.renderer.enabled);
 		Engine.Run(1f);
 		Assert.InRange(trees.transform.up.y, -1.01f, -0.99f);
+		Assert.False(tree.renderer.enabled || leaf.renderer.enabled);
+		Assert.True(sketchTree.renderer.enabled);
 		Assert.InRange(bgTween.transform.position.z, -0.01f, 0.01f);
-		Assert.False(hill.renderer.enabled);
 		Assert.Equal(new Vector3(0f, 3f, 0f), moon.transform.localPosition);
 		Assert.Empty(Debug.errors);
 	}
@@ -236,12 +248,6 @@ public class Issue4Tests : Scene
 		}
 	}
 
-	class Enemy : MonoBehaviour
-	{
-		public int resets;
-		void ResetTime() { resets++; }
-	}
-
 	[Fact]
 	public void SlowTimeSlowsTheWorldAndEffectManagerResetsIt()
 	{
@@ -259,7 +265,6 @@ public class Issue4Tests : Scene
 
 		manager.GetComponent<SlowTime>().ChangeTime(0.5f);
 		Assert.Equal(0.5f, StyleManager.worldTimeScale);
-		Assert.Equal(0.5f, StyleManager.EnemyFireRate());
 		Assert.True(refraction.enabled && colour.enabled);
 		Assert.NotSame(music, AudioController.GetCurrentMusic());
 		Assert.Equal("song", AudioController.GetCurrentMusic().audioID);
