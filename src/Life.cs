@@ -115,6 +115,8 @@ public class Life : MonoBehaviour
 	}
 	
 	public virtual void Die() {
+		EffectManager.CreateEffect(deathEffect, effectPoint);
+		deactivateWhenKilled.SetActive(false);
 	}
 	
 	public virtual void Die(bool miniCheckpoint) {

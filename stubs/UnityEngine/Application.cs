@@ -27,10 +27,12 @@ namespace UnityEngine
 
 	public static class Time
 	{
-		public static float time, deltaTime, fixedTime, realtimeSinceStartup, unscaledDeltaTime;
+		public static float time, fixedTime, realtimeSinceStartup, unscaledDeltaTime;
 		public static float timeScale = 1f;
 		public static int frameCount;
-		static float fixedStep = 0.02f;
+		static float fixedStep = 0.02f, frameDelta;
+		/// <summary>The frame's scaled length; inside FixedUpdate the fixed step, as in Unity.</summary>
+		public static float deltaTime { get { return Engine.inFixed ? fixedStep : frameDelta; } set { frameDelta = value; } }
 		public static float fixedDeltaTime { get { return fixedStep; } set { fixedStep = value; } }
 	}
 
