@@ -5,11 +5,6 @@ using UnityEngine;
 /// </summary>
 public class ActivatedCannon : CannonBase {
 	
-	// Use this for initialization
-	void Start () {
-	
-	}
-	
 	// Update is called once per frame
 	void Update () {
 	

@@ -8,11 +8,9 @@ public class CannonTimedRandomLocation : CannonTimed {
 
 	public List<Transform> fireLocations;
 
-	/// <summary>
-	/// This hides CannonTimed.Start, so the timestamp setup and hasFireAnimation never run here.
-	/// </summary>
-	void Start() {
+	protected override void Start() {
 		BuildFireLocations();
+		base.Start();
 	}
 
 	private void BuildFireLocations() {

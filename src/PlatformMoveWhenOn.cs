@@ -3,14 +3,14 @@ using UnityEngine;
 public class PlatformMoveWhenOn : PlatformMove {
 
 	public bool returnWhenInactive;
-    public bool returning = true;
+    public bool returning;
 
 	protected override void CheckMove () {
         // Cleared every tick, so reaching an end never stops movement for good.
         finished = false;
         
         if (playerIsOn) {
-            // returning starts true, so the first boarding sets an ascending target.
+            // After a return, boarding heads up the nodes again.
             if (returning) {
                 ascendingNodes = true;
                 GetNewTarget(true);
