@@ -32,6 +32,8 @@ public class Effect : MonoBehaviour {
 	/// ignoreParentRotation takes precedence over randomStartRotation.
 	/// </summary>
 	protected virtual void OnSpawned() {
+		// Start repeats this on a first spawn; one end is kept, or the parent counts this child twice.
+		CancelInvoke("EndEffect");
 		if (lifetime > 0) Invoke("EndEffect", lifetime);
 		if (ignoreParentRotation) {
 			transform.rotation = Quaternion.Euler(new Vector3(0, 0, 0));

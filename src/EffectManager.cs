@@ -13,11 +13,13 @@ public class EffectManager : MonoBehaviour {
     public          static      LerpRotation     lerpRotBg;
 	
 	private	static	CameraShake	camShake = null;
+	static	EffectManager	instance;
 	
 	
 	
 	
 	void Start () {
+		instance = this;
 		GrabComponents();
 	}
 	
@@ -42,7 +44,7 @@ public class EffectManager : MonoBehaviour {
 	}
     public static bool deathAnimating;
 	public static void DeathEffect () {
-        // Guard stays set until EndDeathAnimation clears deathAnimating.
+        // Guard stays set until EndDeathAnimation clears deathAnimating, when the effect ends.
         if (deathAnimating) // Fixes an issue where multiple effects intense the animation
             return;
         deathAnimating = true;
@@ -57,9 +59,9 @@ public class EffectManager : MonoBehaviour {
         lerpRotBg.Invoke("ReturnLerp", 2.5f);
 		slowTime.ChangeTime(0.5f);
 		Blackout.StartFadeToBlack(0.5f);
-        
+        instance.Invoke("EndDeathAnimation", 2.5f);
 	}
-    static void EndDeathAnimation() {
+    void EndDeathAnimation() {
         deathAnimating = false;
     }
 	public static void ResetTime () {
