@@ -8,4 +8,9 @@ public class ItemBrain : Item {
 		this.entryName = entryName;
 		this.entryId = entryId;
 	}
+
+	public override void Pickup(){
+		Bestiary.CheckUnlocked(entryId, entryName);
+		base.Pickup();
+	}
 }

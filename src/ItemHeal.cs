@@ -13,6 +13,8 @@ public class ItemHeal : Item
 	public int strength = 5;
 
 	public override void Pickup(){
+		if (healType == HealType.health)
+			CharacterManager.HealCharacter(strength);
 		base.Pickup();
 	}
 
