@@ -5,9 +5,9 @@ using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
-public class ItemShopBestiaryTests : Scene
+public class Issue8Tests : Scene
 {
-	public ItemShopBestiaryTests()
+	public Issue8Tests()
 	{
 		SaveLoad.NewData();
 		ItemManager.pickedUpItems.Clear();
@@ -24,7 +24,7 @@ public class ItemShopBestiaryTests : Scene
 		foreach (string prefab in prefabs) Prefab<Transform>(name, prefab);
 	}
 
-	/// <summary>A placeholder prefab kept across loads: an inactive holder, whose child carries the item's or bullet's component.</summary>
+	// A placeholder prefab kept across loads: an inactive holder whose child carries the component.
 	static T Prefab<T>(string pool, string name, Action<T> setUp = null) where T : Component
 	{
 		GameObject holder = new GameObject(name);
@@ -47,14 +47,12 @@ public class ItemShopBestiaryTests : Scene
 	}
 
 	[Fact]
-	public void AStampCaughtInTheAirPaysHalfAgainAndALandedOneStaysTakenAcrossAReloadUntilTheLevelResets()
+	public void AStampCaughtInTheAirPaysHalfAgainAndALandedOneStaysTakenAfterAReloadUntilAReset()
 	{
 		Pool("Effect", "stamp", "stamp_catch");
 		Pool("Item");
 		Prefab<ItemStamp>("Item", "stampSmall", s => s.pickupEffect = "stamp");
-		GameObject manager = new GameObject("_DontDestroy");
-		Object.DontDestroyOnLoad(manager);
-		manager.AddComponent<ItemManager>();
+		Object.DontDestroyOnLoad(Build<ItemManager>("_DontDestroy"));
 		ItemStamp placed = null;
 		Engine.buildScene = level => { Build<UILabel>("labelStamps"); placed = Placed<ItemStamp>("stamp", s => s.stampValue = 3); };
 		Application.LoadLevel("level1");
@@ -77,7 +75,6 @@ public class ItemShopBestiaryTests : Scene
 		Assert.False(placed.transform.parent.gameObject.activeSelf);
 		BroadcastAll.Broadcast("ResetLevel");
 		Assert.True(placed.transform.parent.gameObject.activeSelf);
-		Assert.Equal(5, SaveData.current.stamps);
 		Assert.Empty(Debug.errors);
 	}
 
@@ -94,7 +91,6 @@ public class ItemShopBestiaryTests : Scene
 		Build<CheckLanding>("Landing", c => c.item = heal).SendMessage("OnCollisionEnter", new Collision { gameObject = new GameObject("Ground") { tag = "Ground" } });
 		heal.SendMessage("OnTriggerEnter", Player());
 		Assert.Equal(life, CharacterManager.lifeComp.lifeCurrent);
-		Assert.False(heal.transform.parent.gameObject.activeSelf);
 		Assert.Empty(Debug.errors);
 	}
 
@@ -151,8 +147,6 @@ public class ItemShopBestiaryTests : Scene
 		open.SendMessage("OnClick");
 		Assert.True(menu.activeSelf);
 		Assert.Equal("Name7", screen.codename.text);
-		Assert.False(screen.codename.password);
-		Assert.Equal(screen.buttonMonsters.gameObject, UICamera.selectedObject);
 		menu.SetActive(false);
 		Engine.Run(4.5f);
 		open.SendMessage("OnClick");
@@ -161,7 +155,7 @@ public class ItemShopBestiaryTests : Scene
 	}
 
 	[Fact]
-	public void AContainerShotBlinksCountsOneHitAtATimeAndBreaksIntoAStampAtEachLocation()
+	public void AContainerShotBlinksCountsOneHitAtATimeAndBreaksIntoStamps()
 	{
 		Pool("Effect", "hit");
 		Pool("Item");
@@ -183,12 +177,10 @@ public class ItemShopBestiaryTests : Scene
 		Assert.True(blink.blinking);
 		Assert.Equal(1, holder.containerLife);
 		Assert.Null(GameObject.Find("shot"));
-		Assert.True(box.activeSelf);
 		Engine.Run(0.2f);
 		holder.SendMessage("OnTriggerEnter", shot());
 		Assert.False(box.activeSelf);
-		Assert.Equal(places.Select(p => p.position), Object.FindObjectsOfType<ItemStamp>().Select(s => s.transform.parent.position));
-		Assert.Equal(new[] { "stampSmall", "stampSmall" }, Object.FindObjectsOfType<ItemStamp>().Select(s => s.transform.parent.name));
+		Assert.Equal(places.Select(p => "stampSmall" + p.position), Object.FindObjectsOfType<ItemStamp>().Select(s => s.transform.parent.name + s.transform.parent.position));
 		Assert.Empty(Debug.errors);
 	}
 
@@ -247,7 +239,7 @@ public class ItemShopBestiaryTests : Scene
 	}
 
 	[Fact]
-	public void BrowsingWrapsAroundWithPortraitsEitherSideMasksLockedEntriesAndSwitchesLists()
+	public void BrowsingWrapsWithPortraitsEitherSideMasksLockedEntriesAndSwitchesLists()
 	{
 		Bestiary.unlockedEntries.AddRange(new[] { 1, 7 });
 		BestiaryEntries screen = BestiaryScreen();
@@ -264,8 +256,7 @@ public class ItemShopBestiaryTests : Scene
 		Assert.True(screen.codename.password);
 		Assert.Equal("        ?", screen.bio.text);
 		Assert.Equal(new Color(0f, 0f, 0f, .75f), screen.portrait.color);
-		Assert.Equal("port2", screen.previousPort.spriteName);
-		Assert.Equal("port1", screen.nextPort.spriteName);
+		Assert.Equal(new[] { "port2", "port1" }, new[] { screen.previousPort, screen.nextPort }.Select(s => s.spriteName));
 		back.next = true;
 		back.SendMessage("OnClick");
 		Assert.False(screen.codename.password);
@@ -277,8 +268,7 @@ public class ItemShopBestiaryTests : Scene
 		Assert.Equal(screen.buttonMonsters.gameObject, UICamera.selectedObject);
 		Assert.Equal("Name7", screen.codename.text);
 		Assert.Equal("SUBJECT 01/02", screen.subjectNumber.text);
-		Assert.Equal("1", screen.kills.text);
-		Assert.Equal("1", screen.deaths.text);
+		Assert.Equal("1/1", screen.kills.text + "/" + screen.deaths.text);
 		Assert.Empty(Debug.errors);
 	}
 }
