@@ -249,5 +249,6 @@ public class GameFlowTests : Scene
 		Assert.Equal("", Application.loadedLevelName);
 		Engine.Run(0.1f);
 		Assert.Equal("levelOverworld", Application.loadedLevelName);
+		Assert.Empty(Debug.errors);
 	}
 }
