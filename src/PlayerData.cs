@@ -199,6 +199,7 @@ public class PlayerData : MonoBehaviour
             SaveData.current.unlockedCharacters.Add( characterId );
         
             CharacterManager characterManagerInstance = GameObject.Find( "_CharacterManager" ).GetComponent< CharacterManager >();
+            characterManagerInstance.UnlockCharacter( characterId );
         }
     }
     #endregion

@@ -5,7 +5,7 @@ public class SetNumberLives : MonoBehaviour {
 	private UILabel livesLabel;
 	
 	// Use this for initialization
-	void Start () {
+	void Awake () {
 		livesLabel = GetComponent<UILabel>();
 		livesLabel.text = "" + LifeManager.lives;
 	}
