@@ -2,10 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>
-/// The party in a level: _CharacterManager with its characters, the main camera, the Effect pool
-/// with the switch effects, the managers the death effect reads, and a StartPoint.
-/// </summary>
+/// <summary>The party in a level: _CharacterManager, its characters and what they reach for.</summary>
 public class Issue6Tests : Scene
 {
 	CharacterManager manager;
@@ -29,6 +26,8 @@ public class Issue6Tests : Scene
 		PlayerMovement.velocity = Vector3.zero;
 		StyleManager.worldTimeScale = 1f;
 		ItemManager.pickedUpItems.Clear();
+		LevelData.levelId = 0;
+		UICamera.selectedObject = null;
 	}
 
 	PlayerSwitch[] Party(params int[] ids)
@@ -38,7 +37,7 @@ public class Issue6Tests : Scene
 		Build<PanelFade>("Panel_GiantAlert", p => p.panel = p.gameObject.AddComponent<UIPanel>());
 		Build<UILabel>("Label_GiantAlert");
 		SpawnPool pool = Build<SpawnPool>("Effect");
-		foreach (string name in new[] { "switchDeathBall", "switchFlameBall", "heal", "explosion", "hit3", "hit4" })
+		foreach (string name in new[] { "switchDeathBall", "switchFlameBall", "heal", "explosion", "hit4" })
 		{
 			GameObject prefab = new GameObject(name);
 			prefab.SetActive(false);
@@ -86,25 +85,24 @@ public class Issue6Tests : Scene
 			{
 				s.tag = "Player";
 				s.characterId = id;
-				s.characterName = "Chester " + id;
 				s.characterGround = new GameObject("Ground").transform;
 				s.characterGround.parent = s.transform;
-				s.characterGround.localPosition = Vector3.down;
 				s.characterController = s.gameObject.AddComponent<CharacterController>();
 				s.lifePanel = Build<MoveTo>("LifePanel" + id, p => p.endPosition = Vector3.up);
+				GameObject panel = s.lifePanel.gameObject;
 				LifePlayer life = s.gameObject.AddComponent<LifePlayer>();
 				life.playerSwitch = s;
 				life.lifeManager = lifeManager;
 				life.sprite = s.gameObject.AddComponent<tk2dAnimatedSprite>();
 				life.effectPoint = s.transform;
-				life.playerLifebar = s.lifePanel.gameObject.AddComponent<PlayerLifebar>();
-				life.playerLifebar.lifeSlider = s.lifePanel.gameObject.AddComponent<UISlider>();
+				life.playerLifebar = panel.AddComponent<PlayerLifebar>();
+				life.playerLifebar.lifeSlider = panel.AddComponent<UISlider>();
 				PlayerAnimation anim = s.gameObject.AddComponent<PlayerAnimation>();
 				anim.sprite = life.sprite;
 				anim.cameraTracker = s.gameObject.AddComponent<CameraTracker>();
 				PlayerExp exp = s.gameObject.AddComponent<PlayerExp>();
-				exp.xpBar = s.lifePanel.gameObject.AddComponent<UISlider>();
-				exp.levelLabel = s.lifePanel.gameObject.AddComponent<UILabel>();
+				exp.xpBar = panel.AddComponent<UISlider>();
+				exp.levelLabel = panel.AddComponent<UILabel>();
 			}, m.transform)).ToArray();
 		});
 		manager.BroadcastMessage("ResetLevel");
@@ -159,27 +157,30 @@ public class Issue6Tests : Scene
 		LevelData.requiredCharacters.AddRange(new[] { 2, 10 });
 		PlayerSwitch[] party = Party(1, 2, 10);
 		Life(party[1]).lifeCurrent = 1;
-		Transform holder = new GameObject("Holder").transform;
-		Build<ItemUnlockCharacter>("Unlock", i => { i.characterId = 2; i.pooled = false; i.landed = true; i.pickupEffect = "heal"; }, holder);
-		holder.BroadcastMessage("OnTriggerEnter", party[0].characterController);
+		Item unlock = Touch<ItemUnlockCharacter>(party[0], i => i.characterId = 2);
 		Assert.Equal(2, CharacterManager.currentCharacterId);
 		Assert.Equal(10, Life(party[1]).lifeCurrent);
 		Assert.Contains(2, SaveData.current.unlockedCharacters);
-		Assert.False(holder.gameObject.activeSelf);
+		Assert.False(unlock.transform.parent.gameObject.activeSelf);
 
 		SaveData.current.shipsCollected.AddRange(new[] { 1, 2 });
 		LevelData.levelId = 3;
-		Engine.Run(0.5f);
-		Build<ItemCollectable>("Ship", i => { i.itemType = ItemCollectable.ItemType.Ship; i.pooled = false; i.landed = true; i.pickupEffect = "heal"; }, new GameObject("ShipHolder").transform).SendMessage("OnTriggerEnter", party[1].characterController);
+		Touch<ItemCollectable>(party[1], i => i.itemType = ItemCollectable.ItemType.Ship);
 		Assert.Equal(10, CharacterManager.currentCharacterId);
 		Assert.True(party[2].Available());
 		Assert.Empty(Debug.errors);
 	}
 
-	/// <summary>A hazard as the level holds one, touching the character.</summary>
-	void Hit(PlayerSwitch character, int damage)
+	T Touch<T>(PlayerSwitch by, System.Action<T> setUp) where T : Item
 	{
-		Build<EnemyCollision>("Hazard", e => { e.baseDamage = damage; e.destroyOnHit = false; }).SendMessage("OnTriggerEnter", character.characterController);
+		T item = Build<T>("Item", i => { i.pooled = false; i.landed = true; i.pickupEffect = "heal"; setUp(i); }, new GameObject("Holder").transform);
+		item.SendMessage("OnTriggerEnter", by.characterController);
+		return item;
+	}
+
+	void Hit(PlayerSwitch character)
+	{
+		Build<EnemyCollision>("Hazard", e => { e.baseDamage = 4; e.destroyOnHit = false; }).SendMessage("OnTriggerEnter", character.characterController);
 	}
 
 	[Fact]
@@ -191,27 +192,27 @@ public class Issue6Tests : Scene
 		ButtonContinue cont = Build<ButtonContinue>("Continue", b => b.toHide = deathMenu, deathMenu.transform);
 		cont.gameObject.AddComponent<UIButton>();
 		Build<OpenMenuAtDeath>("Open", o => { o.button = "Jump"; o.pauseGame = true; o.select = cont.GetComponent<UIButton>(); }, deathMenu.transform);
-		Hit(party[0], 4);
-		Hit(party[0], 4);
+		Hit(party[0]);
+		Hit(party[0]);
 		Assert.Equal(6, Life(party[0]).lifeCurrent);
 		Assert.Equal(0.6f, party[0].lifePanel.GetComponent<UISlider>().sliderValue, 3);
 		Frames(4);
 		Assert.Equal(Color.red, Life(party[0]).sprite.color);
 		Engine.Run(1.1f);
 		Assert.Equal(Color.white, Life(party[0]).sprite.color);
-		Hit(party[0], 4);
+		Hit(party[0]);
 		Engine.Run(1.1f);
-		Hit(party[0], 4);
+		Hit(party[0]);
 		Assert.Equal(2, CharacterManager.currentCharacterId);
 		Assert.False(party[0].alive || party[0].gameObject.activeSelf);
 		Assert.True(party[1].gameObject.activeSelf);
 		Assert.Equal(1, Bestiary.bestiaryEntries.chesterEntries[0].statTrackerDeaths);
 
-		for (int i = 0; i < 3; i++) { Hit(party[1], 4); Engine.Run(1.1f); }
+		for (int i = 0; i < 3; i++) { Hit(party[1]); Engine.Run(1.1f); }
 		Assert.True(LifeManager.stateDead);
 		Assert.Equal(2, LifeManager.lives);
 		Assert.True(EffectManager.deathAnimating);
-		Hit(party[1], 4);
+		Hit(party[1]);
 		Assert.Equal(-2, Life(party[1]).lifeCurrent);
 		Engine.Run(2.5f);
 		Assert.True(deathMenu.activeSelf);
@@ -247,12 +248,13 @@ public class Issue6Tests : Scene
 		Build<ButtonCheckpoint>("Retry").SendMessage("OnClick");
 		Assert.Equal(new Vector3(20, 3, 0), party[0].transform.position);
 		Frames(1);
-		Assert.Equal("level1", Application.loadedLevelName);
+		Assert.True(party[0]);
 		Application.loadedLevelName = "level1b";
 		Build<ButtonCheckpoint>("Restart", b => b.restartLevel = true).SendMessage("OnClick");
 		Assert.Equal(new Vector3(5, 1, 0), party[0].transform.position);
 		Frames(1);
 		Assert.Equal("level1", Application.loadedLevelName);
+		Assert.False(party[0]);
 		Assert.Empty(Debug.errors);
 	}
 
