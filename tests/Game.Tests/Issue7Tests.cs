@@ -1,0 +1,213 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+/// <summary>Movement runs in FixedUpdate, so frames are one physics step (0.02 s) long.</summary>
+public class Issue7Tests : Scene
+{
+	CharacterController body;
+	PlayerAnimationGround anim;
+	PlayerAttack attack;
+	UISlider slider;
+
+	public Issue7Tests()
+	{
+		PlayerBase.state = PlayerBase.State.Air;
+		PlayerBase.frozen = PlayerBase.grounded = false;
+		PlayerBase.facingRight = true;
+		PlayerAnimationGround.fallCounter = 0f;
+		PlayerMovement.velocity = Vector3.zero;
+		PlayerMovement.jumpMod = PlayerMovement.speedMod = PlayerMovement.accelMod = PlayerMovement.deccelMod = 1f;
+		PauseGame.pauseDisable = false;
+		AlertManager.giantAlertBox = null;
+		Build<InputSetup>("_Input");
+		Build<SpawnPool>("Bullet");
+		Build<SpawnPool>("Effect");
+		foreach (string p in new[] { "Bullet/shot", "Bullet/shot2", "Bullet/shot3", "Effect/flash", "Effect/stepGrass", "Effect/explosion" })
+			PoolManager.Pools[p.Split('/')[0]].prefabs[p.Split('/')[1]] = new GameObject(p.Split('/')[1]).transform;
+		slider = Build<UISlider>("EnergySlider");
+		Build<UILabel>("Label_GiantAlert");
+		Build<PanelFade>("Panel_GiantAlert", f => f.panel = f.gameObject.AddComponent<UIPanel>());
+	}
+
+	/// <summary>A grounded character as the scene holds it; setUp runs before it wakes, with attack already added.</summary>
+	T Player<T>(Action<T> setUp = null, Type attackType = null) where T : PlayerMovementGround
+	{
+		T move = null;
+		body = Build<CharacterController>("chester", c =>
+		{
+			GameObject go = c.gameObject;
+			go.tag = "Player";
+			go.layer = 10;
+			tk2dAnimatedSprite sprite = go.AddComponent<tk2dAnimatedSprite>();
+			sprite.defaultClip = "idle";
+			sprite.playAutomatically = true;
+			foreach (string point in new[] { "stepPoint", "BulletRight", "BulletLeft" }) new GameObject(point).transform.parent = go.transform;
+			go.transform.FindChild("BulletRight").localPosition = Vector3.right;
+			go.transform.FindChild("BulletLeft").localPosition = Vector3.left;
+			go.AddComponent<PlayerBase>();
+			anim = go.AddComponent<PlayerAnimationGround>();
+			anim.sprite = sprite;
+			move = go.AddComponent<T>();
+			move.speedMax = 5f; move.accelGround = 0.2f; move.deccelGround = 0.5f; move.accelAir = 0.1f; move.deccelAir = 0.9f;
+			move.jumpForceInitial = 10f; move.jumpForce = 20f; move.gravityAccel = 40f; move.gravityMax = 15f;
+			move.wallJumpForceX = 6f; move.wallJumpForceY = 9f; move.speedLadder = 3f;
+			attack = (PlayerAttack)go.AddComponent(attackType ?? typeof(PlayerAttack));
+			attack.playerAnimation = anim;
+			attack.bulletPointRight = attack.bulletEffectPointRight = go.transform.FindChild("BulletRight");
+			attack.bulletPointLeft = attack.bulletEffectPointLeft = go.transform.FindChild("BulletLeft");
+			PlayerEffects effects = go.AddComponent<PlayerEffects>();
+			effects.stepEffect = "step";
+			effects.platformType = "Grass";
+			effects.steps = new[] { 1, 3 };
+			effects.audioJump = "chesterJump";
+			if (setUp != null) setUp(move);
+		});
+		body.isGrounded = true;
+		// Long enough for a jump an earlier test buffered (a static) to run out.
+		Step(12);
+		return move;
+	}
+
+	static void Step(int count) { Frames(count, 0.02f); }
+
+	static List<Transform> Bullets(string name)
+	{
+		List<Transform> found = new List<Transform>();
+		foreach (Transform t in PoolManager.Pools["Bullet"].transform) if (t.name == name && t.gameObject.activeSelf) found.Add(t);
+		return found;
+	}
+
+	static Collider Trigger(string tag, float x = 0f)
+	{
+		BoxCollider c = new GameObject(tag).AddComponent<BoxCollider>();
+		c.tag = tag;
+		c.transform.position = new Vector3(x, 0f, 0f);
+		return c;
+	}
+
+	void Jump(bool press = true)
+	{
+		if (press) Input.Press(KeyCode.Space); else Input.Release(KeyCode.Space);
+		body.isGrounded = false;
+		Step(press ? 2 : 1);
+	}
+
+	void NoErrors() { Assert.True(Debug.errors.Count == 0, string.Join("\n", Debug.errors)); }
+
+	[Fact]
+	public void RunsWithAccelerationDeceleratesAndJumps()
+	{
+		Player<PlayerMovementGround>();
+		Input.Press(KeyCode.RightArrow);
+		Step(1);
+		Assert.Equal(1f, PlayerMovement.velocity.x, 3);
+		Step(9);
+		Assert.Equal(5f, PlayerMovement.velocity.x, 3);
+		Assert.True(anim.sprite.IsPlaying("run"));
+		Assert.NotNull(PoolManager.Pools["Effect"].transform.FindChild("stepGrass"));
+		Input.Release(KeyCode.RightArrow);
+		Step(1);
+		Assert.Equal(2.5f, PlayerMovement.velocity.x, 3);
+		Jump();
+		Assert.Equal(PlayerBase.State.Air, PlayerBase.state);
+		// The jump force, less one step of gravity.
+		Assert.Equal(9.6f, PlayerMovement.velocity.y, 3);
+		Assert.True(AudioController.IsPlaying("chesterJump"));
+		Step(1);
+		Assert.True(anim.sprite.IsPlaying("jump"));
+		NoErrors();
+	}
+
+	[Fact]
+	public void HeldJumpRisesFurtherAndJumpsAgainWhileMaxJumpsAllows()
+	{
+		Player<PlayerMovementGround>(m => m.maxJumps = 2);
+		Jump();
+		Step(6);
+		// Six steps of gravity twice a step, and at the sixth step held jumpForce * dt / (6.1 / 4).
+		Assert.Equal(9.6f - 4.8f + 0.4f / 1.525f, PlayerMovement.velocity.y, 3);
+		Jump(false);
+		Jump();
+		Assert.Equal(9.6f, PlayerMovement.velocity.y, 3);
+		Jump(false);
+		Jump();
+		Assert.Equal(9.6f - 2.4f, PlayerMovement.velocity.y, 3);
+		NoErrors();
+	}
+
+	[Fact]
+	public void RidesAWallAndJumpsOffIt()
+	{
+		Player<PlayerMovementGround>();
+		body.isGrounded = false;
+		Step(8);
+		Collider wall = Trigger("WallJumpLeft");
+		body.SendMessage("OnTriggerEnter", wall);
+		Step(2);
+		Assert.Equal(PlayerBase.State.WallRiding, PlayerBase.state);
+		Assert.True(anim.sprite.IsPlaying("wall") && anim.IsFlipped());
+		Input.Press(KeyCode.Space);
+		Step(1);
+		Vector3 from = body.transform.position;
+		Step(1);
+		Assert.Equal(-6f, PlayerMovement.velocity.x, 3);
+		Assert.Equal(new Vector3(-6f, 9f, 0f) * 0.02f, body.transform.position - from);
+		body.SendMessage("OnTriggerExit", wall);
+		Assert.Equal(PlayerBase.State.Air, PlayerBase.state);
+		NoErrors();
+	}
+
+	[Fact]
+	public void ClimbsALadderCrouchesAndDropsThrough()
+	{
+		Player<PlayerMovementGround>();
+		Collider ladder = Trigger("Ladder", 2f);
+		body.SendMessage("OnTriggerEnter", ladder);
+		Input.Press(KeyCode.UpArrow);
+		Input.SetAxis("Vertical", 1f);
+		body.isGrounded = false;
+		Step(2);
+		Assert.Equal(PlayerBase.State.Ladder, PlayerBase.state);
+		Assert.Equal(2f, body.transform.position.x);
+		Assert.True(anim.sprite.IsPlaying("climb"));
+		body.SendMessage("OnTriggerExit", ladder);
+		Input.Release(KeyCode.UpArrow);
+		Input.SetAxis("Vertical", -1f);
+		body.isGrounded = true;
+		Step(1);
+		// A move with no fall does not touch the ground, as Unity's controller reports.
+		body.isGrounded = false;
+		Step(2);
+		Assert.Equal(PlayerBase.State.Crouch, PlayerBase.state);
+		Assert.True(anim.sprite.IsPlaying("crouch"));
+		Input.SetAxis("Vertical", 0f);
+		body.isGrounded = true;
+		Step(2);
+		Assert.Equal(PlayerBase.State.Ground, PlayerBase.state);
+		Input.Press(KeyCode.DownArrow);
+		Jump();
+		Assert.Equal(18, body.gameObject.layer);
+		Assert.Equal(PlayerBase.State.Air, PlayerBase.state);
+		Step(30);
+		Assert.Equal(10, body.gameObject.layer);
+		NoErrors();
+	}
+
+	[Fact]
+	public void FreezeStopsThePlayerUntilShakenOff()
+	{
+		Player<PlayerMovementGround>();
+		Input.Press(KeyCode.RightArrow);
+		Step(5);
+		PlayerBase.Freeze(1f);
+		Step(10);
+		Assert.Equal(0f, PlayerMovement.velocity.x);
+		Assert.True(anim.sprite.IsPlaying("frozen"));
+		for (int i = 0; i < 2; i++) { Input.Press(KeyCode.X); Step(1); Input.Release(KeyCode.X); Step(1); }
+		Assert.False(PlayerBase.frozen);
+		Assert.True(anim.sprite.IsPlaying("run"));
+		NoErrors();
+	}
+}
