@@ -190,6 +190,7 @@ public class PlayerMovementGround : PlayerMovement {
 			Gravity();
 			velocity.y = 0;
 			
+			CrouchCheck(false);
 			LadderCheck(false);
 
 			DropThroughCheck();

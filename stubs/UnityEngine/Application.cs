@@ -80,8 +80,7 @@ namespace UnityEngine
 		public static bool GetButtonDown(string name) { return down.Contains(name); }
 		public static bool GetButtonUp(string name) { return up.Contains(name); }
 		public static float GetAxis(string name) { float v; return axes.TryGetValue(name, out v) ? v : 0f; }
-		/// <summary>Unsmoothed, as the host set it: a stick gives values between, keys -1, 0 or 1.</summary>
-		public static float GetAxisRaw(string name) { return GetAxis(name); }
+		public static float GetAxisRaw(string name) { float v = GetAxis(name); return v > 0 ? 1f : v < 0 ? -1f : 0f; }
 
 		static string KeyName(string name)
 		{
