@@ -210,4 +210,110 @@ public class Issue7Tests : Scene
 		Assert.True(anim.sprite.IsPlaying("run"));
 		NoErrors();
 	}
+
+	[Fact]
+	public void RunningWithAttackHeldRaisesTheSpeedCapAndTheJump()
+	{
+		Player<PlayerMovementGroundRun>();
+		Input.Press(KeyCode.X);
+		Input.Press(KeyCode.RightArrow);
+		Step(1);
+		// Accel is 1 - runningAccelPenalty of the run cap a step.
+		Assert.Equal(0.7f, PlayerMovement.velocity.x, 3);
+		Step(10);
+		Assert.Equal(7f, PlayerMovement.velocity.x, 3);
+		Jump();
+		// At the run cap the jump gets runJumpBonus.
+		Assert.Equal(15f - 0.4f, PlayerMovement.velocity.y, 3);
+		NoErrors();
+	}
+
+	[Fact]
+	public void HoverSpendsEnergyWhileJumpIsHeldAndRefillsOnTheGround()
+	{
+		slider.gameObject.SetActive(false);
+		PlayerMovementHover hover = Player<PlayerMovementHover>(h => h.energySlider = slider);
+		Assert.True(slider.gameObject.activeSelf);
+		Jump();
+		Step(30);
+		Assert.Equal(30, hover.hoverLengthCurrent);
+		Assert.Equal(0.5f, slider.sliderValue);
+		Assert.True(AudioController.IsPlaying("chegamiHover"));
+		Step(40);
+		Assert.Equal(60, hover.hoverLengthCurrent);
+		Assert.False(AudioController.IsPlaying("chegamiHover"));
+		Jump(false);
+		body.isGrounded = true;
+		Step(17);
+		Assert.Equal(0, hover.hoverLengthCurrent);
+		Assert.Equal(1f, slider.sliderValue);
+		NoErrors();
+	}
+
+	[Fact]
+	public void ShipMovesWithTheAxesAndTurnsWithATween()
+	{
+		PlayerAnimationShip ship = Build<PlayerAnimationShip>("ship", a =>
+		{
+			a.gameObject.AddComponent<Rigidbody>();
+			a.gameObject.AddComponent<PlayerMovementShip>().speed = 5f;
+			a.gameObject.AddComponent<tk2dSprite>();
+			a.cameraTracker = a.gameObject.AddComponent<CameraTracker>();
+		});
+		Input.Press(KeyCode.RightArrow);
+		Input.Press(KeyCode.UpArrow);
+		Step(10);
+		Assert.Equal(new Vector3(1f, 1f, 0f), ship.transform.position);
+		Input.Press(KeyCode.Space);
+		Step(1);
+		Assert.True(AudioController.IsPlaying("shipShiftRL"));
+		Step(25);
+		Assert.Equal(180f, ship.transform.localEulerAngles.y, 3);
+		Assert.True(ship.IsFlipped());
+		NoErrors();
+	}
+
+	[Fact]
+	public void PlatformsModifyJumpSpeedAndAccelWhileThePlayerIsOn()
+	{
+		Player<PlayerMovementGround>();
+		PlatformBase[] platforms = {
+			Build<PlatformJumpMod>("JumpPad"), Build<PlatformSpeedMod>("SpeedPad", p => p.speedMod = 2f), Build<PlatformAccelMod>("Ice") };
+		foreach (PlatformBase p in platforms) p.SendMessage("OnTriggerEnter", body);
+		Step(1);
+		Input.Press(KeyCode.RightArrow);
+		Step(5);
+		// accelGround * accelMod of the doubled cap, a step.
+		Assert.Equal(5 * 0.2f * 0.05f * 10f, PlayerMovement.velocity.x, 3);
+		Input.Release(KeyCode.RightArrow);
+		Step(1);
+		// deccelMod stands in for the deceleration.
+		Assert.Equal(0.5f * 0.96f, PlayerMovement.velocity.x, 3);
+		Jump();
+		Assert.Equal(20f - 0.4f, PlayerMovement.velocity.y, 3);
+		foreach (PlatformBase p in platforms) p.SendMessage("OnTriggerExit", body);
+		Assert.Equal(new[] { 1f, 1f, 1f, 1f }, new[] { PlayerMovement.jumpMod, PlayerMovement.speedMod, PlayerMovement.accelMod, PlayerMovement.deccelMod });
+		NoErrors();
+	}
+
+	[Fact]
+	public void ForceJumpAndJumpAttackBounceThePlayerAndSetRotationTurnsIt()
+	{
+		Player<PlayerMovementGround>();
+		CharacterManager.chesters = new Dictionary<int, PlayerSwitch> { { 1, body.gameObject.AddComponent<PlayerSwitch>() } };
+		CharacterManager.currentCharacterId = 1;
+		body.isGrounded = false;
+		Step(8);
+		Build<ForceJump>("Mushroom").SendMessage("OnTriggerEnter", body);
+		Assert.Equal(20f, PlayerMovement.velocity.y);
+		Step(1);
+		Life enemy = Build<Life>("Enemy", l => { l.tag = "Enemy"; l.lifeCurrent = 2; l.gameObject.AddComponent<BoxCollider>(); });
+		Build<JumpAttack>("Feet", j => { j.damageTag = "Enemy"; j.destroyOnHit = false; }, body.transform).SendMessage("OnTriggerEnter", enemy.collider);
+		Assert.Equal(0, enemy.lifeCurrent);
+		Assert.Equal(10f, PlayerMovement.velocity.y);
+		SetRotation turn = Build<SetRotation>("Turn", r => r.transform.rotation = Quaternion.Euler(0f, 0f, 30f));
+		turn.OnTriggerEnter(body);
+		Assert.Equal(turn.transform.rotation, body.transform.rotation);
+		NoErrors();
+	}
 }
