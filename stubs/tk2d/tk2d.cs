@@ -28,10 +28,11 @@ public class tk2dSprite : MonoBehaviour
 	}
 	public void SetSprite(int id) { spriteId = id; }
 
-	public bool flippedX { get { return transform.localScale.x < 0; } }
-	public bool flippedY { get { return transform.localScale.y < 0; } }
-	public void FlipX() { Vector3 s = transform.localScale; s.x = -s.x; transform.localScale = s; }
-	public void FlipY() { Vector3 s = transform.localScale; s.y = -s.y; transform.localScale = s; }
+	// Flipping mirrors the sprite's mesh, not its transform, so children keep their places.
+	public bool flippedX { get; private set; }
+	public bool flippedY { get; private set; }
+	public void FlipX() { flippedX = !flippedX; }
+	public void FlipY() { flippedY = !flippedY; }
 }
 
 public class tk2dSpriteAnimationClip

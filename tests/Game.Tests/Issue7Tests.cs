@@ -316,4 +316,144 @@ public class Issue7Tests : Scene
 		Assert.Equal(turn.transform.rotation, body.transform.rotation);
 		NoErrors();
 	}
+
+	[Fact]
+	public void AttackFiresFromTheFacingSideWithItsEffectThenCoolsDown()
+	{
+		Player<PlayerMovementGround>(m => { attack.bulletName = "shot"; attack.effectName = "flash"; attack.attackDelay = 0.5f; });
+		Input.Press(KeyCode.X);
+		Step(1);
+		Assert.Equal(body.transform.position + Vector3.right, Bullets("shot")[0].position);
+		Assert.Equal(body.transform.position + Vector3.right, PoolManager.Pools["Effect"].transform.FindChild("flash").position);
+		Input.Release(KeyCode.X);
+		Step(1);
+		Assert.True(anim.sprite.IsPlaying("idleAttack"));
+		Input.Press(KeyCode.X);
+		Step(1);
+		Assert.Single(Bullets("shot"));
+		Input.Release(KeyCode.X);
+		Input.Press(KeyCode.LeftArrow);
+		Step(1);
+		Input.Release(KeyCode.LeftArrow);
+		Step(25);
+		Input.Press(KeyCode.X);
+		Step(1);
+		Assert.Equal(2, Bullets("shot").Count);
+		Assert.Equal(body.transform.position + Vector3.left, Bullets("shot")[1].position);
+		NoErrors();
+	}
+
+	[Fact]
+	public void ChargeReleasedAtEachThresholdFiresItsBullet()
+	{
+		Player<PlayerMovementGround>(m =>
+		{
+			PlayerAttackCharge charge = (PlayerAttackCharge)attack;
+			charge.chargeBulletNames = new[] { "shot", "shot2", "shot3" };
+			charge.chargeBulletTimes = new[] { 0f, 0.5f, 1f };
+			charge.chargeBulletSounds = new[] { "charge", "charge2", "charge3" };
+		}, typeof(PlayerAttackCharge));
+		string[] names = { "shot", "shot2", "shot3" };
+		int[] held = { 5, 30, 55 };
+		for (int i = 0; i < 3; i++)
+		{
+			Input.Press(KeyCode.X);
+			Step(2);
+			Assert.True(AudioController.IsPlaying("charge"));
+			Step(held[i] - 2);
+			Input.Release(KeyCode.X);
+			Step(1);
+			Assert.False(AudioController.IsPlaying("charge"));
+			foreach (string name in names) Assert.Equal(name == names[i] ? 1 : 0, Bullets(name).Count);
+			PoolManager.Pools["Bullet"].Despawn(Bullets(names[i])[0]);
+		}
+		NoErrors();
+	}
+
+	[Fact]
+	public void AutoAttackFiresOnlyWhileItsObjectIsActive()
+	{
+		Player<PlayerMovementGround>(m => { attack.enabled = false; attack.bulletName = "shot"; attack.attackDelay = 0.5f; }, typeof(PlayerAttackAuto));
+		Assert.Empty(Bullets("shot"));
+		AutoAttack auto = Build<AutoAttack>("AutoItem", a => a.enableOn = "chester");
+		Step(1);
+		Assert.Single(Bullets("shot"));
+		Step(26);
+		Assert.Equal(2, Bullets("shot").Count);
+		auto.gameObject.SetActive(false);
+		Step(50);
+		Assert.Equal(2, Bullets("shot").Count);
+		NoErrors();
+	}
+
+	void Special(Type type, Action<PlayerAttackSpecial> setUp)
+	{
+		Player<PlayerMovementGround>(m =>
+		{
+			PlayerAttackSpecial special = (PlayerAttackSpecial)attack;
+			special.energySlider = slider;
+			special.alertText = "SPECIAL";
+			setUp(special);
+		}, type);
+		Input.Press(KeyCode.X);
+		Step(1);
+		Input.Release(KeyCode.X);
+	}
+
+	[Fact]
+	public void SpecialAttackSpendsEnergyAndBlocksWhenShort()
+	{
+		Special(typeof(PlayerAttackSpecial), s => s.bulletName = "shot");
+		Assert.Single(Bullets("shot"));
+		Assert.Equal(0f, slider.sliderValue);
+		Assert.Equal("SPECIAL", GameObject.Find("Label_GiantAlert").GetComponent<UILabel>().text);
+		Step(1);
+		Input.Press(KeyCode.X);
+		Step(1);
+		Assert.Single(Bullets("shot"));
+		Assert.True(AudioController.IsPlaying("block"));
+		Assert.NotNull(slider.GetComponent<iTween>());
+		Input.Release(KeyCode.X);
+		// rechargeRate 5 a second refills the 10 energy in two seconds.
+		Step(100);
+		Assert.Equal(1f, slider.sliderValue, 2);
+		Input.Press(KeyCode.X);
+		Step(1);
+		Assert.Equal(2, Bullets("shot").Count);
+		NoErrors();
+	}
+
+	[Fact]
+	public void RobitIsSummonedWith50LifeAndKeepsBesideThePlayer()
+	{
+		LifeFollower robit = Build<LifeFollower>("Robit", l =>
+		{
+			l.gameObject.AddComponent<tk2dSprite>();
+			l.gameObject.AddComponent<RobitMovement>().followSpeed = 10f;
+		});
+		robit.gameObject.SetActive(false);
+		Special(typeof(PlayerAttackSpecialRobit), s =>
+		{
+			((PlayerAttackSpecialRobit)s).robitBuddy = robit.gameObject;
+			foreach (float x in new[] { -1f, 1f })
+			{
+				GameObject target = new GameObject(x < 0 ? "RobitTargetLeft" : "RobitTargetRight");
+				target.transform.parent = s.transform;
+				target.transform.localPosition = new Vector3(x, 1f, 0f);
+			}
+			robit.GetComponent<RobitMovement>().playerAnimation = anim;
+		});
+		Assert.True(robit.gameObject.activeSelf);
+		Assert.Equal(50, robit.lifeCurrent);
+		Assert.True(AudioController.IsPlaying("chester_bitSummon"));
+		Step(60);
+		Assert.Equal(GameObject.Find("RobitTargetRight").transform.position, robit.transform.position);
+		Input.Press(KeyCode.LeftArrow);
+		Step(1);
+		Input.Release(KeyCode.LeftArrow);
+		Step(60);
+		Assert.Equal(GameObject.Find("RobitTargetLeft").transform.position, robit.transform.position);
+		Assert.True(robit.GetComponent<tk2dSprite>().flippedX);
+		NoErrors();
+	}
 }
