@@ -17,7 +17,8 @@ public class Issue7Tests : Scene
 		PlayerBase.frozen = PlayerBase.grounded = false;
 		PlayerAnimationGround.fallCounter = 0f;
 		PlayerMovement.velocity = Vector3.zero;
-		PlayerMovement.jumpMod = PlayerMovement.speedMod = PlayerMovement.accelMod = PlayerMovement.deccelMod = 1f;
+		PlayerMovement.jumpMod = PlayerMovement.speedMod = PlayerMovement.accelMod = PlayerMovement.deccelMod = PlayerMovement.bounceForce = 1f;
+		PauseGame.pauseDisable = false;
 		AlertManager.giantAlertBox = null;
 		Build<InputSetup>("_Input");
 		foreach (string pool in new[] { "Bullet", "Effect" }) Build<SpawnPool>(pool);
