@@ -334,8 +334,8 @@ public class Issue7Tests : Scene
 			Tap(KeyCode.X, held[i] - 2);
 			Step(1);
 			Assert.False(AudioController.IsPlaying("charge"));
-			foreach (string name in names) Assert.Equal(name == names[i] ? 1 : 0, Bullets(name).Length);
-			PoolManager.Pools["Bullet"].Despawn(Bullets(names[i])[0]);
+			Assert.Single(Bullets(names[i]));
+			Assert.Equal(i + 1, PoolManager.Pools["Bullet"].transform.childCount);
 		}
 	}
 
@@ -357,9 +357,10 @@ public class Issue7Tests : Scene
 	{
 		Player<PlayerMovementGround>(m =>
 		{
-			((PlayerAttackSpecial)attack).energySlider = slider;
-			((PlayerAttackSpecial)attack).alertText = "SPECIAL";
-			setUp((PlayerAttackSpecial)attack);
+			PlayerAttackSpecial special = (PlayerAttackSpecial)attack;
+			special.energySlider = slider;
+			special.alertText = "SPECIAL";
+			setUp(special);
 		}, type);
 		Tap(KeyCode.X);
 	}
