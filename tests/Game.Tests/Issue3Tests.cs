@@ -18,18 +18,6 @@ public class GameFlowTests : Scene
 		return Build<SlpashScript>("Splash", s => { s.panelFade = panel; s.loadNext = "startMenu"; });
 	}
 
-	static SpawnPool Pool(string name, params string[] prefabs)
-	{
-		SpawnPool pool = Build<SpawnPool>(name);
-		foreach (string prefab in prefabs)
-		{
-			GameObject placeholder = new GameObject(prefab);
-			placeholder.SetActive(false);
-			pool.prefabs[prefab] = placeholder.transform;
-		}
-		return pool;
-	}
-
 	static GameObject Persistent(string name)
 	{
 		GameObject go = new GameObject(name);

@@ -24,22 +24,6 @@ public class Issue9Tests : Scene
 		StyleManager.SetStyleModifiers();
 	}
 
-	// Placeholder prefabs.
-	static SpawnPool Pool(string name, params string[] prefabs)
-	{
-		var pool = Build<SpawnPool>(name);
-		foreach (string p in prefabs) Prefab(pool, p);
-		return pool;
-	}
-
-	static GameObject Prefab(SpawnPool pool, string name)
-	{
-		GameObject go = new GameObject(name);
-		go.SetActive(false);
-		pool.prefabs[name] = go.transform;
-		return go;
-	}
-
 	static Transform Spawn(SpawnPool pool, string name) => pool.Spawn(pool.prefabs[name], Vector3.zero, Quaternion.identity);
 
 	static Transform[] Spawned(SpawnPool pool, string name) => pool.GetComponentsInChildren<Transform>().Where(t => t.name == name).ToArray();

@@ -36,6 +36,22 @@ public abstract class Scene : IDisposable
 		return component;
 	}
 
+	/// <summary>A pool with blank placeholder prefabs of these names, as the host registers them.</summary>
+	protected static SpawnPool Pool(string name, params string[] prefabs)
+	{
+		SpawnPool pool = Build<SpawnPool>(name);
+		foreach (string prefab in prefabs) Prefab(pool, prefab);
+		return pool;
+	}
+
+	protected static GameObject Prefab(SpawnPool pool, string name)
+	{
+		GameObject placeholder = new GameObject(name);
+		placeholder.SetActive(false);
+		pool.prefabs[name] = placeholder.transform;
+		return placeholder;
+	}
+
 	protected static void Frames(int count, float seconds = 1f / 60f)
 	{
 		for (int i = 0; i < count; i++) Engine.Frame(seconds);
