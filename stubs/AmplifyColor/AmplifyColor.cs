@@ -23,5 +23,4 @@ public class AmplifyColorBase : MonoBehaviour
 public class AmplifyColorVolumeBase : MonoBehaviour
 {
 	public Texture LutTexture;
-	public float EnterBlendTime = 1f;
 }

@@ -35,14 +35,13 @@ public class UISlider : MonoBehaviour
 public class UIButton : MonoBehaviour
 {
 	public GameObject tweenTarget;
-	public bool isEnabled = true;
 }
 
 /// <summary>Shows the hover sprite on its target while hovered, the normal one otherwise.</summary>
 public class UIImageButton : MonoBehaviour
 {
 	public UISprite target;
-	public string normalSprite = "", hoverSprite = "", pressedSprite = "";
+	public string normalSprite = "", hoverSprite = "";
 	void OnHover(bool isOver) { if (target != null) target.spriteName = isOver ? hoverSprite : normalSprite; }
 }
 

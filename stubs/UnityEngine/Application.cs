@@ -27,7 +27,7 @@ namespace UnityEngine
 
 	public static class Time
 	{
-		public static float time, fixedTime, realtimeSinceStartup, unscaledDeltaTime;
+		public static float time, fixedTime;
 		public static float timeScale = 1f;
 		public static int frameCount;
 		static float fixedStep = 0.02f, frameDelta;
@@ -59,28 +59,26 @@ namespace UnityEngine
 	/// <summary>The input device: the host presses and releases keys, buttons and axes; the game reads them.</summary>
 	public static class Input
 	{
-		static readonly HashSet<string> held = new HashSet<string>(), down = new HashSet<string>(), up = new HashSet<string>();
+		static readonly HashSet<string> held = new HashSet<string>(), down = new HashSet<string>();
 		static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
 
 		public static void Press(KeyCode key) { Press(key.ToString()); }
 		public static void Release(KeyCode key) { Release(key.ToString()); }
 		/// <summary>Presses a key by KeyCode name or an Input Manager button by name.</summary>
 		public static void Press(string name) { if (held.Add(name)) down.Add(name); }
-		public static void Release(string name) { if (held.Remove(name)) up.Add(name); }
+		public static void Release(string name) { held.Remove(name); }
 		public static void SetAxis(string name, float value) { axes[name] = value; }
-		internal static void EndFrame() { down.Clear(); up.Clear(); }
-		internal static void Reset() { held.Clear(); down.Clear(); up.Clear(); axes.Clear(); }
+		internal static void EndFrame() { down.Clear(); }
+		internal static void Reset() { held.Clear(); down.Clear(); axes.Clear(); }
 
 		public static bool anyKey { get { return held.Count > 0; } }
 		public static bool anyKeyDown { get { return down.Count > 0; } }
 		public static bool GetKey(KeyCode key) { return held.Contains(key.ToString()); }
 		public static bool GetKeyDown(KeyCode key) { return down.Contains(key.ToString()); }
-		public static bool GetKeyUp(KeyCode key) { return up.Contains(key.ToString()); }
 		public static bool GetKey(string name) { return held.Contains(KeyName(name)); }
 		public static bool GetKeyDown(string name) { return down.Contains(KeyName(name)); }
 		public static bool GetButton(string name) { return held.Contains(name); }
 		public static bool GetButtonDown(string name) { return down.Contains(name); }
-		public static bool GetButtonUp(string name) { return up.Contains(name); }
 		public static float GetAxis(string name) { float v; return axes.TryGetValue(name, out v) ? v : 0f; }
 		/// <summary>Unsmoothed, as the host set it: a stick gives values between, keys -1, 0 or 1.</summary>
 		public static float GetAxisRaw(string name) { return GetAxis(name); }
@@ -106,8 +104,6 @@ namespace UnityEngine
 		internal float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
-	public sealed class WaitForFixedUpdate : YieldInstruction { }
 
 	public class AsyncOperation : YieldInstruction
 	{
@@ -115,6 +111,5 @@ namespace UnityEngine
 		public bool isDone { get; internal set; }
 		public float progress { get; internal set; }
 		public bool allowSceneActivation = true;
-		public int priority;
 	}
 }

@@ -27,13 +27,11 @@ namespace UnityEngine
 		bool on = true;
 		public bool enabled { get { return on; } set { on = value; } }
 		public bool isTrigger;
-		public Rigidbody attachedRigidbody { get { return GetComponent<Rigidbody>(); } }
 	}
 	public class BoxCollider : Collider
 	{
 		public Vector3 center, size = Vector3.one;
 	}
-	public class SphereCollider : Collider { public float radius = 0.5f; }
 
 	public class CharacterController : Collider
 	{
@@ -51,8 +49,7 @@ namespace UnityEngine
 
 	public class Rigidbody : Component
 	{
-		public Vector3 velocity, angularVelocity;
-		public bool isKinematic, useGravity = true;
+		public Vector3 velocity;
 		public float mass = 1f;
 		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
 		public void MovePosition(Vector3 p) { transform.position = p; }
@@ -71,7 +68,6 @@ namespace UnityEngine
 		public GameObject gameObject;
 		public Collider collider { get { return gameObject.collider; } }
 		public Transform transform { get { return gameObject.transform; } }
-		public Vector3 relativeVelocity;
 	}
 
 	public static class Physics
@@ -92,7 +88,6 @@ namespace UnityEngine
 
 	public class Shader : Object
 	{
-		public static Shader Find(string name) { return new Shader { name = name }; }
 	}
 
 	public class Material : Object
@@ -115,7 +110,6 @@ namespace UnityEngine
 		public bool enabled { get { return on; } set { on = value; } }
 		/// <summary>Nothing is drawn, so nothing is seen unless the host says so.</summary>
 		public bool isVisible;
-		public Material sharedMaterial { get { return mats[0]; } set { mats[0] = value; } }
 		public Material material
 		{
 			get { if (!instanced) { mats[0] = new Material(mats[0]); instanced = true; } return mats[0]; }
@@ -127,10 +121,9 @@ namespace UnityEngine
 
 	public class Camera : Behaviour
 	{
-		public float fieldOfView = 60f, orthographicSize = 5f, nearClipPlane = 0.3f, farClipPlane = 1000f, depth;
+		public float fieldOfView = 60f, orthographicSize = 5f;
 		public bool orthographic;
 		public TransparencySortMode transparencySortMode;
-		public Color backgroundColor;
 		public static Camera main
 		{
 			get
@@ -168,7 +161,6 @@ namespace UnityEngine
 	public class Animation : Behaviour { }
 	public class ParticleSystem : Component { }
 	public class AudioClip : Object { public float length; }
-	public class AudioSource : Behaviour { public AudioClip clip; public float volume = 1f; }
 
 	/// <summary>Reads a file URL; a sound file becomes an AudioClip named after it.</summary>
 	public class WWW : IDisposable
@@ -183,8 +175,6 @@ namespace UnityEngine
 		}
 		public bool isDone { get { return true; } }
 		public int size { get { return data.Length; } }
-		public byte[] bytes { get { return data; } }
-		public string error { get { return data.Length == 0 ? "not found: " + url : null; } }
 		public AudioClip audioClip { get { return data.Length == 0 ? null : new AudioClip { name = Path.GetFileNameWithoutExtension(url) }; } }
 		public void Dispose() { }
 	}

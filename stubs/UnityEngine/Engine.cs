@@ -9,7 +9,7 @@ namespace UnityEngine
 {
 	public static class Engine
 	{
-		internal class Invocation { public MonoBehaviour owner; public string method; public float at, repeat; }
+		internal class Invocation { public MonoBehaviour owner; public string method; public float at; }
 
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
@@ -29,7 +29,7 @@ namespace UnityEngine
 			foreach (GameObject g in objects) { g.destroyed = true; foreach (Component c in g.components) c.destroyed = true; }
 			objects.Clear(); coroutines.Clear(); invokes.Clear(); destroyQueue.Clear(); levels.Clear();
 			pendingLevel = null; pendingAsync = null; buildScene = null;
-			Time.time = Time.fixedTime = Time.realtimeSinceStartup = Time.deltaTime = 0f; Time.timeScale = 1f; Time.frameCount = 0;
+			Time.time = Time.fixedTime = Time.deltaTime = 0f; Time.timeScale = 1f; Time.frameCount = 0;
 			Application.loadedLevelName = ""; Application.loadedLevel = 0;
 			Input.Reset(); GUI.clicked.Clear(); Resources.Clear();
 		}
@@ -38,8 +38,6 @@ namespace UnityEngine
 		public static void Frame(float seconds = 1f / 60f)
 		{
 			Time.frameCount++;
-			Time.unscaledDeltaTime = seconds;
-			Time.realtimeSinceStartup += seconds;
 			Time.deltaTime = seconds * Time.timeScale;
 			Time.time += Time.deltaTime;
 			foreach (MonoBehaviour b in Live()) if (!b.started) { b.started = true; Call(b, "Start"); }
@@ -54,7 +52,7 @@ namespace UnityEngine
 			foreach (Invocation i in invokes.ToArray())
 			{
 				if (i.at > Time.time + 1e-5f || !invokes.Contains(i)) continue;
-				if (i.repeat > 0) i.at += i.repeat; else invokes.Remove(i);
+				invokes.Remove(i);
 				if (i.owner.destroyed) { invokes.Remove(i); continue; }
 				Call(i.owner, i.method);
 			}
@@ -104,16 +102,6 @@ namespace UnityEngine
 			Application.loadedLevel = levels.IndexOf(level);
 			if (buildScene != null) buildScene(level);
 			foreach (GameObject g in objects.ToArray()) Send(g, "OnLevelWasLoaded", Application.loadedLevel, SendMessageOptions.DontRequireReceiver);
-		}
-
-		internal static Type FindType(string name)
-		{
-			foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
-			{
-				Type t = a.GetType(name);
-				if (t != null) return t;
-			}
-			return null;
 		}
 
 		// The most derived declaration of that name with at most one parameter, as Unity finds its messages.

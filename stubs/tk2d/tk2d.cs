@@ -68,7 +68,6 @@ public class tk2dAnimatedSprite : tk2dSprite
 		playing = true;
 	}
 	public void Play() { if (clip != null) Play(clip.name); else if (defaultClip != "") Play(defaultClip); }
-	public void Stop() { playing = false; }
 	public void StopAndResetFrame() { playing = false; clipTime = 0f; }
 
 	void Update()
