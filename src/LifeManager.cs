@@ -34,9 +34,12 @@ public class LifeManager : MonoBehaviour {
 	}
 
 	void Update () {
-		// Continue respawns the party, which brings the active character back to life.
+		// Continue respawns the party, which brings the active character back to life; the death
+		// effect's slow time, colour and blackout are undone.
 		if (stateDead && CharacterManager.ActiveCharacter().alive) {
 			stateDead = false;
+			EffectManager.ResetTime();
+			Blackout.StartFadeToClear();
 		}
 	}
 }

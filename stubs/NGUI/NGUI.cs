@@ -21,7 +21,9 @@ public class UISprite : UIWidget
 
 public class UIPanel : MonoBehaviour
 {
-	public float alpha = 1f;
+	float value = 1f;
+	/// <summary>Held between 0 and 1, as a panel's alpha is.</summary>
+	public float alpha { get { return value; } set { this.value = Mathf.Clamp01(value); } }
 }
 
 public class UISlider : MonoBehaviour

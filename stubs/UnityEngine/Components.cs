@@ -40,6 +40,8 @@ namespace UnityEngine
 		public Vector3 velocity;
 		public CollisionFlags Move(Vector3 motion)
 		{
+			// As in Unity, a controller on an inactive object does not move.
+			if (!gameObject.activeInHierarchy) { Debug.LogWarning("CharacterController.Move called on inactive controller"); return CollisionFlags.None; }
 			transform.position += motion;
 			velocity = Time.deltaTime > 0 ? motion / Time.deltaTime : Vector3.zero;
 			return isGrounded ? CollisionFlags.Below : CollisionFlags.None;

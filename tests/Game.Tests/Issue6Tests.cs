@@ -135,6 +135,7 @@ public class Issue6Tests : Scene
 		Tap("A");
 		Assert.Equal(1, CharacterManager.currentCharacterId);
 		Assert.Equal(Vector3.right, PlayerMovement.velocity);
+		Assert.Equal(party[2].transform.position, party[0].transform.position);
 		Assert.True(party[0].gameObject.activeSelf);
 		Assert.Empty(Debug.errors);
 	}
@@ -228,6 +229,12 @@ public class Issue6Tests : Scene
 		Assert.True(party[0].alive && party[1].alive && party[1].gameObject.activeSelf);
 		Assert.Equal(10, Life(party[1]).lifeCurrent);
 		Assert.Equal(new Vector3(5, 1, 0), party[1].transform.position);
+		Engine.Run(3f);
+		ColorCorrectionCurves colour = GameObject.Find("_StyleManager").GetComponent<ColorCorrectionCurves>();
+		Assert.Equal(1f, StyleManager.worldTimeScale);
+		Assert.Equal(1f, colour.saturation);
+		Assert.False(colour.enabled || Camera.main.GetComponent<ImageRefractionEffect>().enabled);
+		Assert.Equal(0f, Blackout.blackoutPanel.alpha, 3);
 		Assert.Empty(Debug.errors);
 	}
 
