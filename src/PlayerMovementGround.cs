@@ -209,6 +209,7 @@ public class PlayerMovementGround : PlayerMovement {
 			MovementX(true, true);
 			
 			CrouchCheck(true);
+			DropThroughCheck();
 		}
 
 		protected virtual void MovementWallRiding () {

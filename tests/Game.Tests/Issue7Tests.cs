@@ -196,12 +196,12 @@ public class Issue7Tests : Scene
 		Step(2);
 		Assert.Equal(PlayerBase.State.Crouch, PlayerBase.state);
 		Assert.True(Plays("crouch"));
-		Input.SetAxis("Vertical", 0f);
-		body.isGrounded = true;
-		Step(2);
 		Input.Press(KeyCode.DownArrow);
+		Step(2);
+		Assert.Equal(PlayerBase.State.Crouch, PlayerBase.state);
 		Jump();
 		Assert.Equal(18, body.gameObject.layer);
+		Assert.Equal(PlayerBase.State.Air, PlayerBase.state);
 		Step(30);
 		Assert.Equal(10, body.gameObject.layer);
 	}
