@@ -47,6 +47,11 @@ public class Item : MonoBehaviour {
 		landed = true;
 	}
 	
+	// A reused pool instance starts in the air again.
+	private void OnSpawned() {
+		landed = false;
+	}
+	
 	private void Startlevel() {
 		
 	}

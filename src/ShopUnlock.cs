@@ -38,6 +38,7 @@ public class ShopUnlock : MonoBehaviour {
 		SetToCurrentStamps.SetCorrectStamps();
 		
 		itemState = ItemState.Owned;
+		SetButtonText();
 	}
 	
 	public virtual void CheckIfOwned(){}

@@ -60,13 +60,19 @@ public class Issue8Tests : Scene
 
 		ItemManager.CreateStamp("stampSmall", new GameObject("Enemy").transform);
 		Transform caught = GameObject.Find("stampSmall").transform;
+		caught.GetComponentInChildren<ItemStamp>().ItemLanded();
 		caught.GetChild(0).SendMessage("OnTriggerEnter", Player());
-		Assert.Equal(2, SaveData.current.stamps);
+		Assert.Equal(1, SaveData.current.stamps);
+		Assert.Null(GameObject.Find("stamp_catch"));
+		ItemManager.CreateStamp("stampSmall", new GameObject("Enemy").transform);
+		Assert.Same(caught, GameObject.Find("stampSmall").transform);
+		caught.GetChild(0).SendMessage("OnTriggerEnter", Player());
+		Assert.Equal(3, SaveData.current.stamps);
 		Assert.NotNull(GameObject.Find("stamp_catch"));
 		Assert.False(PoolManager.Pools["Item"].IsSpawned(caught));
 
 		placed.SendMessage("OnTriggerEnter", Player());
-		Assert.Equal("5", GameObject.Find("labelStamps").GetComponent<UILabel>().text);
+		Assert.Equal("6", GameObject.Find("labelStamps").GetComponent<UILabel>().text);
 		Assert.NotNull(GameObject.Find("stamp"));
 		Assert.False(placed.transform.parent.gameObject.activeSelf);
 
@@ -215,6 +221,7 @@ public class Issue8Tests : Scene
 		Assert.Equal(30, SaveData.current.stamps);
 		Assert.Equal("30", stamps.text);
 		Assert.Contains(2, SaveData.current.unlockedStyles);
+		Assert.Equal(Color.green, item.buttonLabel.color);
 		buy.SendMessage("OnClick");
 		Assert.True(notes[3].activeSelf);
 		Assert.Empty(Debug.errors);
