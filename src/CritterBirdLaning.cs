@@ -153,5 +153,7 @@ public class CritterBirdLaning : CritterBase
 	void OnTriggerEnter(Collider other)
 	{
 		print ("BirdCollide: " + other.name);
+		if(landing && other.tag == "Ground")
+			Land();
 	}
 }

@@ -276,6 +276,21 @@ public class Issue9Tests : Scene
 	}
 
 	[Fact]
+	public void ALandingBirdStopsOnTheGroundAndGoesIdle()
+	{
+		UnityEngine.Random.seed = 1;
+		var bird = Build<CritterBirdLaning>("Bird", b => { b.startleTrigger = b.transform; b.startleVelocity = new Vector3(1f, 2f, 0f); });
+		Build<CritterStartle>("Startle", s => s.critter = bird).SendMessage("OnTriggerEnter", Player());
+		Engine.Run(2f);
+		Assert.True(bird.transform.position.y < 0f);
+		bird.SendMessage("OnTriggerEnter", new GameObject("Ground") { tag = "Ground" }.AddComponent<BoxCollider>());
+		Vector3 landed = bird.transform.position;
+		Frames(5);
+		Assert.Equal(CritterBase.State.Idle, bird.state);
+		Assert.Equal(landed, bird.transform.position);
+	}
+
+	[Fact]
 	public void DoorFillsWhileUpIsHeldThenMovesThePlayer()
 	{
 		Build<InputSetup>("Input");
