@@ -15,6 +15,7 @@ public class InputSetup : MonoBehaviour {
 		cInput.SetKey("Next Char", "S", "JoystickButton5");
 		cInput.SetKey("Prev Style", "Q", "JoystickButton6");
 		cInput.SetKey("Next Style", "W", "JoystickButton7");
+		cInput.SetKey("Pause", "Escape", "JoystickButton9");
 		cInput.SetAxis("Horizontal", "left", "right");
 		cInput.SetAxis("Vertical", "down", "up");
 		// At 99 the axes reach full value and return to zero almost instantly.

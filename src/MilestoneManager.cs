@@ -11,10 +11,10 @@ public class MilestoneManager : MonoBehaviour
 
 	// Use this for initialization
 	void Start () {
+		milestones.Clear();
 		for (int i = 0; i < milestonesTemp.Length; i++) {
 			print ("Filling milestones: " + milestonesTemp[i].unlockName);
-			// A duplicate unlockName throws, and the static dictionary is never cleared, so a
-			// repeat Start with the same milestones throws too.
+			// A duplicate unlockName within one level throws.
 			milestones.Add(milestonesTemp[i].unlockName, milestonesTemp[i]);
 		}
 	}

@@ -1,4 +1,5 @@
 using System.IO;
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -36,7 +37,7 @@ public class AlertMenuInputSoundTests : Scene
 			a.setTargetText = Build<UILabel>("AlertText", null, root);
 			a.setMilestoneText = Build<UILabel>("MilestoneText", null, root);
 			a.setUiBackground = Build<UISprite>("Background", null, root);
-			a.gameObject.AddComponent<OpenMenu>();
+			a.gameObject.AddComponent<OpenMenu>().button = "Pause";
 		}, root);
 	}
 
@@ -78,6 +79,20 @@ public class AlertMenuInputSoundTests : Scene
 		MilestoneManager.UnlockMilestone(milestone);
 		Assert.True(milestone.earned && alerts.setMilestoneBox.gameObject.activeSelf);
 		Assert.Equal("MILESTONE!", AlertManager.milestoneText.text);
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void EachLevelsMilestonesReplaceThePreviousLevels()
+	{
+		Milestone[] placed = null;
+		Engine.buildScene = level => Build<MilestoneManager>("Milestones", m => m.milestonesTemp = placed = new[] { Build<Milestone>("A", a => a.unlockName = "first"), Build<Milestone>("B", b => b.unlockName = "jump") });
+		Application.LoadLevel("level1");
+		Frames(2);
+		Application.LoadLevel("level2");
+		Frames(2);
+		Assert.Equal(placed, new List<Milestone>(MilestoneManager.milestones.Values));
+		Assert.Empty(Debug.errors);
 	}
 
 	[Theory]
@@ -94,7 +109,6 @@ public class AlertMenuInputSoundTests : Scene
 	[Fact]
 	public void AMenuOpensPausedOnItsActionAndClosesHoldingInputAFewFrames()
 	{
-		cInput.SetKey("Pause", "Escape");
 		Build<PauseGame>("Pause");
 		GameObject hud = new GameObject("HUD"), menu = new GameObject("Menu");
 		UIButton resume = Build<UIButton>("Resume", null, menu.transform);
@@ -115,6 +129,7 @@ public class AlertMenuInputSoundTests : Scene
 		Assert.True(PauseGame.pauseDisable);
 		Frames(1);
 		Assert.False(PauseGame.pauseDisable);
+		Assert.Empty(Debug.errors);
 	}
 
 	[Fact]
