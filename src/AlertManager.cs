@@ -64,6 +64,7 @@ public class AlertManager : MonoBehaviour
 		milestoneBox = setMilestoneBox.GetComponent<PanelFade>();
 		targetText = setTargetText;
 		milestoneText = setMilestoneText;
+		milestoneSprite = setMilestonePortrait;
 		uiBackground = setUiBackground;
 		panelLevelComplete = setPanelLevelComplete;
 		GrabGiantAlerts();
@@ -157,6 +158,7 @@ public class AlertManager : MonoBehaviour
 	{
 		disablePause.gameObject.SetActive(false);
 		milestoneText.text = alertText;
+		milestoneSprite.spriteName = spriteName;
 		milestoneBox.gameObject.SetActive(true);
 		milestoneBox.StartFade();
 	}

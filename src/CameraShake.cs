@@ -27,9 +27,9 @@ public class CameraShake : MonoBehaviour {
 	}
 	
 	public void Shake (float shakeStrength) {
-		// shakeDecay stays at or below 0 until a Shake with strength under 100, so the rest pose
-		// is captured once and later shakes jitter around it.
-		if (shakeDecay <= 0) {
+		// The rest pose is captured when no shake is running, so a shake jitters around where the
+		// camera is now.
+		if (shakeIntensity <= 0) {
 			origPosition = transform.position;
 			origRotation = transform.rotation;
 		}

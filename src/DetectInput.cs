@@ -95,6 +95,7 @@ public class DetectInput : MonoBehaviour {
 			Input.GetKeyDown(KeyCode.W) ||
 			Input.GetKeyDown(KeyCode.X) ||
 			Input.GetKeyDown(KeyCode.Y) ||
+			Input.GetKeyDown(KeyCode.Z) ||
 			Input.GetKeyDown(KeyCode.Space) ||
 			Input.GetKeyDown(KeyCode.Return) ||
 			Input.GetKeyDown(KeyCode.Escape) ||

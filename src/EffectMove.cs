@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Moves the effect at moveBy per second, scaled 0.75x to 1.5x once in Start when randomized.
+/// Moves the effect at moveBy per second, scaled 0.75x to 1.5x once in Awake when randomized.
 /// </summary>
 public class EffectMove : MonoBehaviour {
 	private 		Vector3 	moveUse;
@@ -17,7 +17,7 @@ public class EffectMove : MonoBehaviour {
 	
 	private			Vector3		origLoc;
 	
-	void Start () {
+	void Awake () {
 		origLoc = transform.localPosition;
 		
 		if (randomize) {
@@ -29,7 +29,7 @@ public class EffectMove : MonoBehaviour {
 	}
 	
 	public void OnSpawned () {
-		// Resets to the position captured in Start so reused pool instances start in place.
+		// Resets to the position captured in Awake so reused pool instances start in place.
 		transform.localPosition = origLoc;
 	}
 	

@@ -12,6 +12,7 @@ public class GrowOnEnable : MonoBehaviour
 	public Vector3 origLocation;
 	bool scaling = false;
 	float firingTimeUse;
+	float speedUse;
 	public Vector3 flyAwayLocation;
 	public Vector3 flyFromLocation;
 	bool flyAway = false;
@@ -30,8 +31,7 @@ public class GrowOnEnable : MonoBehaviour
 		flyFromLocation = origLocation - new Vector3(-15, 0, 0);
 		flyAway = false;
 
-		// This multiplies the current speed, so the random factor compounds over repeated enables.
-		speed *= Random.Range(0.5f,3);
+		speedUse = speed * Random.Range(0.5f,3);
 
 		firingTimeUse = firingTimeBase * Random.Range(.75f,1.25f);
 		startTime = Time.time;
@@ -44,9 +44,9 @@ public class GrowOnEnable : MonoBehaviour
 
 	void Update() {
 
-		// Lerp clamps frac at 1, so after 1/speed seconds the object rests at origLocation and
+		// Lerp clamps frac at 1, so after 1/speedUse seconds the object rests at origLocation and
 		// full scale.
-		float frac = (Time.time - startTime) * speed;
+		float frac = (Time.time - startTime) * speedUse;
 
 		if (flyAway) {
 

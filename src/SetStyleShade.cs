@@ -55,7 +55,8 @@ public class SetStyleShade : MonoBehaviour {
 
 	void SetChildTextures(Style style){
 		foreach(StyleShadeObject styleShadeObject in styleShadeObjects){
-			styleShadeObject.SetShade(style, shadeName);
+			if(styleShadeObject != null)
+				styleShadeObject.SetShade(style, shadeName);
 		}
 	}
 }

@@ -49,7 +49,7 @@ using UnityEngine;
                 else { moveTowards.x += cameraTracker.cameraLeadingX * viewportUnitsWidth / 2; }
                 
                 if (!trackY) { moveTowards.y = setY; }
-                else { moveTowards.y += cameraTracker.cameraLeadingY * viewportUnitsWidth / 2; }
+                else { moveTowards.y += cameraTracker.cameraLeadingY * viewportUnitsHeight / 2; }
                 
                 // Lerp with a fixed fraction per frame, so the smoothing speed depends on frame
                 // rate; dampTime must stay within 0..1 or it overshoots.

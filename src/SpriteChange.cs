@@ -186,7 +186,7 @@ public class SpriteChange : MonoBehaviour {
     void FadeSpriteBack ()
     {
         SwitchSprite();
-        iTween.FadeUpdate(this.gameObject, iTween.Hash("alpha", 1f, "Time", changeTime));
+        iTween.FadeTo(this.gameObject, iTween.Hash("alpha", 1f, "Time", changeTime));
         state = SpriteChange.State.Idle;
     }
 

@@ -1,11 +1,12 @@
 using UnityEngine;
 
 /// <summary>
-/// Relies on StyleObject's renderer toggling. Its own callbacks are empty.
+/// Relies on StyleObject's renderer toggling. Its own Start only runs StyleObject's.
 /// </summary>
 public class StyleObjectFlipSwitch : StyleObject {
 	// Use this for initialization
-	void Start () {
+	protected override void Start () {
+		base.Start();
 	}
 	
 	// Update is called once per frame

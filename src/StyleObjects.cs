@@ -83,12 +83,11 @@ public class StyleObjects : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// If the old id is missing, the exception also skips activating the new one. styleId still
-	/// updates.
+	/// A missing old id is not deactivated; a missing new id is skipped. styleId still updates.
 	/// </summary>
 	public virtual void ChangeActiveObject(int newStyleId){
 		try{
-		objects[styleId].Deactivate();
+		if(objects.ContainsKey(styleId)) objects[styleId].Deactivate();
 		objects[newStyleId].Activate();
 		} catch(System.Collections.Generic.KeyNotFoundException){}
 		

@@ -101,8 +101,8 @@ public class CameraAndEffectsTests : Scene
 	{
 		Rig();
 		player.transform.position = new Vector3(5, 2, 0);
-		// One unit is 62.35 px of 720 at depth 10, so the screen is 20.53 units wide and a lead
-		// of 0.3 puts the target 3.08 units behind the centre.
+		// One unit is 62.35 px of 720 at depth 10, so the screen is 20.53 units wide and 11.55
+		// high; a lead of 0.3 puts the target 3.08 units behind the centre.
 		Frames(60);
 		Near(new Vector3(8.079f, 0, -10), cam.transform.position);
 		player.FlipX();
@@ -112,7 +112,7 @@ public class CameraAndEffectsTests : Scene
 		Near(new Vector3(1.921f, 0, -10), cam.transform.position);
 		smooth.SetScrolling(false, true);
 		Frames(60);
-		Near(new Vector3(0, 3.026f, -10), cam.transform.position);
+		Near(new Vector3(0, 2.577f, -10), cam.transform.position);
 	}
 
 	SpawnPool EffectPool()
@@ -121,7 +121,7 @@ public class CameraAndEffectsTests : Scene
 		spark.SetActive(false);
 		spark.AddComponent<EffectParant>();
 		Build<Effect>("flame", e => { e.lifetime = 0.5f; e.gameObject.AddComponent<EffectShakeCam>().shakeStrength = 50; }, spark.transform);
-		Build<Effect>("smoke", e => e.lifetime = 1f, spark.transform);
+		Build<Effect>("smoke", e => { e.lifetime = 1f; e.transform.localPosition = Vector3.up; e.gameObject.AddComponent<EffectMove>(); }, spark.transform);
 		SpawnPool pool = Build<SpawnPool>("Effect");
 		pool.prefabs["spark"] = spark.transform;
 		return pool;
@@ -136,6 +136,7 @@ public class CameraAndEffectsTests : Scene
 		EffectManager.CreateEffect("spark", player.transform);
 		Transform spark = pool.transform.GetChild(0);
 		Assert.Equal(player.transform.position, spark.position);
+		Assert.Equal(Vector3.up, spark.GetChild(1).localPosition);
 		CameraShake shake = GameObject.Find("CameraContainer").GetComponent<CameraShake>();
 		Assert.Equal(0.01f, shake.shakeIntensity, 5);
 		Engine.Run(0.7f);
@@ -144,9 +145,12 @@ public class CameraAndEffectsTests : Scene
 		Engine.Run(0.4f);
 		Assert.False(spark.gameObject.activeSelf);
 
+		shake.transform.position = Vector3.right;
 		EffectManager.CreateEffect("spark", player.transform);
 		Assert.Equal(1, pool.transform.childCount);
 		Assert.True(spark.gameObject.activeSelf);
+		Frames(1);
+		Assert.InRange(shake.transform.position.x, 0.9f, 1.1f);
 		Engine.Run(1.1f);
 		Assert.False(spark.gameObject.activeSelf);
 	}
@@ -200,6 +204,27 @@ public class CameraAndEffectsTests : Scene
 		EffectManager.DeathEffect();
 		Engine.Run(0.5f);
 		Assert.Equal(15f, cam.fieldOfView);
+	}
+
+	[Fact]
+	public void AStickTurnsAFewDegreesFromTheStartingAngles()
+	{
+		ShakeCameraStick stick = Build<ShakeCameraStick>("Camera", s => s.transform.eulerAngles = new Vector3(0, 90, 0));
+		Frames(60);
+		Assert.Equal(90f, stick.transform.eulerAngles.y, 1);
+		Input.SetAxis("Joy1 Axis 4", 1f);
+		Frames(60);
+		Assert.Equal(98f, stick.transform.eulerAngles.y, 1);
+	}
+
+	[Fact]
+	public void AGrowthTakesItsPaceAfreshOnEachEnable()
+	{
+		UnityEngine.Random.seed = 3;
+		GrowOnEnable grow = Build<GrowOnEnable>("Robit", g => { g.targetScale = 1f; g.speed = 0.2f; g.gameObject.AddComponent<AutoAttack>(); });
+		for (int i = 0; i < 20; i++) { grow.gameObject.SetActive(false); grow.gameObject.SetActive(true); }
+		Frames(6);
+		Assert.InRange(grow.transform.localScale.x, 0.005f, 0.07f);
 	}
 
 	[Fact]

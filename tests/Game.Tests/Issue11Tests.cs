@@ -36,6 +36,7 @@ public class AlertMenuInputSoundTests : Scene
 			a.setPauseAlertText = Build<UILabel>("PauseText", null, root);
 			a.setTargetText = Build<UILabel>("AlertText", null, root);
 			a.setMilestoneText = Build<UILabel>("MilestoneText", null, root);
+			a.setMilestonePortrait = Build<UISprite>("Portrait", null, root);
 			a.setUiBackground = Build<UISprite>("Background", null, root);
 			a.gameObject.AddComponent<OpenMenu>().button = "Pause";
 		}, root);
@@ -78,6 +79,7 @@ public class AlertMenuInputSoundTests : Scene
 		Milestone milestone = Build<Milestone>("First");
 		MilestoneManager.UnlockMilestone(milestone);
 		Assert.True(milestone.earned && alerts.setMilestoneBox.gameObject.activeSelf);
+		Assert.Equal("test", alerts.setMilestonePortrait.spriteName);
 		Assert.Equal("MILESTONE!", AlertManager.milestoneText.text);
 		Assert.Empty(Debug.errors);
 	}

@@ -160,6 +160,9 @@ public class Issue4Tests : Scene
 		tree.childrenObjects = new StyleObject[] { leaf };
 		StyleObject sketchTree = Part<StyleObject>("sketchTree", null);
 		StyleObjectsFlip trees = Objects<StyleObjectsFlip>("trees", tree, sketchTree);
+		StyleObject bitBush = Part<StyleObject>("bitBush", null), sketchBush = Part<StyleObjectFlipSwitch>("sketchBush", null);
+		StyleObjectsFlip bushes = Objects<StyleObjectsFlip>("bushes", bitBush, sketchBush);
+		bitBush.styleId = 2;
 		GameObject hill = new GameObject("hill", typeof(MeshRenderer));
 		StyleObjectMultiple hills = Part<StyleObjectMultiple>("hills", null);
 		hills.objectRenderers = new[] { hill };
@@ -169,7 +172,8 @@ public class Issue4Tests : Scene
 		StyleObjectsBG bg = Objects<StyleObjectsBG>("bg", hills, moon);
 		bg.gameObject.AddComponent<SpawnedSetStyle>().styleObjects = bg;
 		Frames(1);
-		foreach (StyleObjects objects in new StyleObjects[] { trees, bg })
+		Assert.False(sketchBush.renderer.enabled);
+		foreach (StyleObjects objects in new StyleObjects[] { trees, bushes, bg })
 			objects.gameObject.AddComponent<StyleObjectsCreate>().CreateObjectsForStyles();
 
 		Key(KeyCode.W);
@@ -183,7 +187,7 @@ public class Issue4Tests : Scene
 		Engine.Run(1f);
 		Assert.InRange(trees.transform.up.y, -1.01f, -0.99f);
 		Assert.False(tree.renderer.enabled || leaf.renderer.enabled);
-		Assert.True(sketchTree.renderer.enabled);
+		Assert.True(sketchTree.renderer.enabled && sketchBush.renderer.enabled);
 		Assert.InRange(bgTween.transform.position.z, -0.01f, 0.01f);
 		Assert.Equal(new Vector3(0f, 3f, 0f), moon.transform.localPosition);
 		Assert.Empty(Debug.errors);
@@ -203,6 +207,9 @@ public class Issue4Tests : Scene
 			StyleManager.activeStyles[1].colorVolumes["general"].LutTexture = lut;
 			ChangeSheet sheet = Part<ChangeSheet>("sky", null);
 			SpriteChange sprite = Part<SpriteChange>("sky", null);
+			SpriteChange faded = Part<SpriteChange>("sky", null);
+			faded.changeOverride = SpriteChange.ChangeType.Fade;
+			faded.SendMessage("OnBecameVisible");
 			Texture[] bgTextures = { new Texture2D(1, 1), new Texture2D(1, 1) };
 			BgChange bg = Build<BgChange>("bg", b => { b.gameObject.AddComponent<GUITexture>(); b.planeTextures = bgTextures; });
 			AmplifyColorVolumeStyles volume = Build<AmplifyColorVolumeStyles>("volume", v => v.gameObject.AddComponent<AmplifyColorVolume>());
@@ -220,6 +227,8 @@ public class Issue4Tests : Scene
 			Engine.Run(2.5f);
 			Assert.Equal("sky_1", sheet.renderer.material.mainTexture.name);
 			Assert.Equal("sky_1", sprite.renderer.material.mainTexture.name);
+			Assert.Equal("sky_1", faded.renderer.material.mainTexture.name);
+			Assert.Equal(1f, faded.renderer.material.color.a);
 			Assert.Same(bgTextures[1], bg.GetComponent<GUITexture>().texture);
 			Assert.InRange(bg.GetComponent<GUITexture>().color.a, 0.95f, 1f);
 			Assert.Same(lut, volume.GetComponent<AmplifyColorVolumeBase>().LutTexture);
@@ -230,6 +239,7 @@ public class Issue4Tests : Scene
 
 			GameObject shade = new GameObject("shade");
 			Part<StyleShadeObject>("sky", shade.transform);
+			new GameObject("rim").transform.parent = shade.transform;
 			shade.AddComponent<SetStyleShade>().shadeName = "dusk";
 			Engine.Run(0.9f);
 			Assert.Equal("sky_1", sheet.renderer.material.mainTexture.name);
