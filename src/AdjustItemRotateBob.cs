@@ -8,13 +8,15 @@ public class AdjustItemRotateBob : MonoBehaviour {
 	public float setLoopLength;
 	private float oldSpeed;
 	private float oldLoopLength;
+	private bool changed;
 
 	void OnEnable() {
 		StartCoroutine(StartSpinning());
 	}
 	
 	void OnDisable() {
-		ResetSettings();
+		if (changed)
+			ResetSettings();
 	}
 
 	public void ChangeSettings() {
@@ -25,6 +27,7 @@ public class AdjustItemRotateBob : MonoBehaviour {
 		
 		itemRotateBob.speed = setSpeed;
 		itemRotateBob.loopLength = setLoopLength;
+		changed = true;
 	}
 
 	private IEnumerator StartSpinning(){
@@ -40,5 +43,6 @@ public class AdjustItemRotateBob : MonoBehaviour {
 		itemRotateBob.speed = oldSpeed;
 		itemRotateBob.loopLength = oldLoopLength;
 		itemRotateBob.Reset();
+		changed = false;
 	}
 }

@@ -41,6 +41,7 @@ public class BulletPlatform : BulletMove
 
 	public void TurnIntoPlat()
 	{
+		CancelInvoke();
 		goPlatform.SetActive(true);
 		goBullet.SetActive(false);
 		isPlatform = true;

@@ -71,7 +71,7 @@ public class Destructable : MonoBehaviour
 	}
 	void Explode()
 	{
-		EffectManager.CreateEffect(effectHit, effectPoint);
+		EffectManager.CreateEffect(effectDestroy, effectPoint);
 		gameObject.SetActive(false);
 	}
 }

@@ -119,5 +119,6 @@ public class Door : MonoBehaviour
 	{
 		// Uses the last collider that entered, so a player must have entered this trigger first.
 		playerCollider.transform.position = moveTo.position;
+		nowChanging = false;
 	}
 }

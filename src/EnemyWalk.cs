@@ -18,6 +18,7 @@ public class EnemyWalk : EnemyBase {
 	private	int 	groundCount = 0;
 	
 	public	string	stepAudio;
+	private	int		stepFrame;
 	
 	public	Transform	toMove;
 	
@@ -44,10 +45,11 @@ public class EnemyWalk : EnemyBase {
 		if (turnAround) Turn();
 		Move();
 		
-		// Plays the step sound on sprite frame 1 while grounded.
-		if(grounded && sprite.currFrame == 1) {
+		// Plays the step sound once as the sprite reaches frame 1 while grounded.
+		if(grounded && sprite.currFrame == 1 && stepFrame != 1) {
 			AudioController.Play(stepAudio);
 		}
+		stepFrame = sprite.currFrame;
 	}
 	
 	private	bool 	turnAround;

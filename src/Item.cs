@@ -30,7 +30,7 @@ public class Item : MonoBehaviour {
 	/// Registers for ItemManager resets. Pooled items start hidden, and placed ones stay hidden if
 	/// their hash was already picked up.
 	/// </summary>
-	private void OnLevelWasLoaded() {
+	protected virtual void OnLevelWasLoaded() {
 		SetHash();		
 		ItemManager.items.Add(this);
 		

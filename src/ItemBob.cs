@@ -11,20 +11,27 @@ public class ItemBob : MonoBehaviour {
 	public bool enabled;
 	
 	private bool firstLoop;
+	private float startSpeed;
+	private float startLoopLength;
+	
+	void Awake () {
+		startSpeed = speed;
+		startLoopLength = loopLength;
+	}
 	
 	/// <summary>
-	/// Each enable scales speed and loopLength down by up to 10%, and repeated enables compound
-	/// this.
+	/// Each enable scales the set speed and loopLength down by up to 10%, afresh each time.
 	/// </summary>
 	void OnEnable () {
 		originalY = transform.localPosition.y;
 		
-		speed *= Random.Range(.9f, 1f);
-		loopLength *= Random.Range(.9f, 1f);
+		speed = startSpeed * Random.Range(.9f, 1f);
+		loopLength = startLoopLength * Random.Range(.9f, 1f);
 		
 		// Cancelling the pending flip keeps a re-enable from running two direction timers.
 		CancelInvoke("SwitchDirection");
 		
+		firstLoop = true;
 		SwitchDirection();
 	}
 	

@@ -16,7 +16,8 @@ public class ItemCollectable : Item
 	/// <summary>
 	/// After each scene load, swaps to the collected sprite for items already saved.
 	/// </summary>
-	void OnLevelWasLoaded() {
+	protected override void OnLevelWasLoaded() {
+		base.OnLevelWasLoaded();
 		CheckIfCollected();
 	}
 

@@ -5,12 +5,12 @@ public class ItemEndLevel : Item
 	public UIPanel levelCompletePanel;
 	public Transform effectPoint;
 
-	void OnLevelWasLoaded() {
+	protected override void OnLevelWasLoaded() {
 
 		// The complete panel is shared, so it is hidden after each load before Item's start-up
 		// runs.
 		AlertManager.panelLevelComplete.gameObject.SetActive(false);
-		base.Start();
+		base.OnLevelWasLoaded();
 	}
 
 	public override void Pickup()

@@ -60,7 +60,7 @@ public class ItemHolder : MonoBehaviour
 	}
 	
 	void Explode(){
-		EffectManager.CreateEffect(effectHit, effectPoint);
+		EffectManager.CreateEffect(effectDestroy, effectPoint);
 		deactivate.SetActive(false);
 		foreach(Transform loc in itemLocations){
 			// Drops one item at each location.

@@ -7,17 +7,24 @@ public class ItemRotateBob : MonoBehaviour
 	public float speed = 80;
 	public float loopLength = 2; // time it takes to rotate once, in seconds
 	Quaternion originalRotation;
+	float startSpeed;
+	float startLoopLength;
 	public bool enabled;
 
 	// To allow the first animation loop to be quicker
 	bool firstLoop = true;
 	
+	void Awake(){
+		startSpeed = speed;
+		startLoopLength = loopLength;
+	}
+	
 	void OnEnable(){
 		originalRotation = transform.localRotation;
 		
-		// The random factors multiply, so speed and loopLength shrink further on each enable.
-		speed *= Random.Range(0.75f,1);
-		loopLength *= Random.Range(0.75f,1);
+		// Each enable scales the set speed and loopLength afresh, so they do not shrink further.
+		speed = startSpeed * Random.Range(0.75f,1);
+		loopLength = startLoopLength * Random.Range(0.75f,1);
 		
 		StopAllCoroutines();
 		StartCoroutine("SwitchDirection");

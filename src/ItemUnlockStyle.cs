@@ -10,7 +10,7 @@ public class ItemUnlockStyle : Item
 		PlayerData.UnlockStyle(styleId);
 
 		if (alert != null)
-			AlertManager.SetAlert("You've unlocked the CLASSIC SKETCH style!  It's kinda ugly. :[", Color.red);
+			AlertManager.SetAlert(alert, Color.red);
 		
 		// The style is applied at once only in regular levels; elsewhere it is just unlocked.
 		if (SaveData.current.levelDataManager.levelType == LevelDataManager.LevelType.level)

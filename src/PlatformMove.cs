@@ -26,6 +26,8 @@ public class PlatformMove : PlatformMoveBase
 	{
 		currentNode = 1;
 		target = nodes[currentNode];
+		finished = false;
+		ascendingNodes = true;
 		base.ResetLevel();
 	}
 	
@@ -64,8 +66,8 @@ public class PlatformMove : PlatformMoveBase
 			{
 				target = nodes[currentNode];
 			}else{
-				// Descending uses the previous index, so currentNode must be at least 1 here.
-				target = nodes[currentNode-1];
+				// Descending uses the previous index; from node 0 that is the last node, as Loop wraps.
+				target = nodes[(currentNode+nodes.Length-1) % nodes.Length];
 			}
 		}else{
 			// A node counts as reached within 1 unit; a higher speed per step could skip past this

@@ -5,6 +5,11 @@ public class PlatformMoveWhenOn : PlatformMove {
 	public bool returnWhenInactive;
     public bool returning;
 
+	protected override void ResetLevel () {
+		returning = false;
+		base.ResetLevel();
+	}
+
 	protected override void CheckMove () {
         // Cleared every tick, so reaching an end never stops movement for good.
         finished = false;

@@ -54,7 +54,16 @@ public class Issue8Tests : Scene
 		Prefab<ItemStamp>("Item", "stampSmall", s => s.pickupEffect = "stamp");
 		Object.DontDestroyOnLoad(Build<ItemManager>("_DontDestroy"));
 		ItemStamp placed = null;
-		Engine.buildScene = level => { Build<UILabel>("labelStamps"); placed = Placed<ItemStamp>("stamp", s => s.stampValue = 3); };
+		ItemCollectable cup = null;
+		ItemEndLevel cake = null;
+		Engine.buildScene = level =>
+		{
+			Build<UILabel>("labelStamps");
+			AlertManager.panelLevelComplete = Build<UIPanel>("Complete");
+			placed = Placed<ItemStamp>("stamp", s => s.stampValue = 3);
+			cup = Placed<ItemCollectable>("stamp", c => { c.sprite = c.gameObject.AddComponent<tk2dSprite>(); c.transform.parent.position = Vector3.right; });
+			cake = Placed<ItemEndLevel>("cake", c => { });
+		};
 		Application.LoadLevel("level1");
 		Frames(1);
 
@@ -72,6 +81,7 @@ public class Issue8Tests : Scene
 		Assert.False(PoolManager.Pools["Item"].IsSpawned(caught));
 
 		placed.SendMessage("OnTriggerEnter", Player());
+		cup.SendMessage("OnTriggerEnter", Player());
 		Assert.Equal("6", GameObject.Find("labelStamps").GetComponent<UILabel>().text);
 		Assert.NotNull(GameObject.Find("stamp"));
 		Assert.False(placed.transform.parent.gameObject.activeSelf);
@@ -79,9 +89,28 @@ public class Issue8Tests : Scene
 		Application.LoadLevel("level1");
 		Frames(1);
 		Assert.False(placed.transform.parent.gameObject.activeSelf);
+		Assert.False(cup.transform.parent.gameObject.activeSelf);
+		Assert.Contains(cake, ItemManager.items);
 		BroadcastAll.Broadcast("ResetLevel");
 		Assert.True(placed.transform.parent.gameObject.activeSelf);
+		Assert.True(cup.transform.parent.gameObject.activeSelf);
 		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void AnItemDisabledBeforeItsSpinChangesKeepsItsSpin()
+	{
+		ItemRotateBob bob = Build<ItemRotateBob>("Bob");
+		float speed = bob.speed;
+		AdjustItemRotateBob adjust = Build<AdjustItemRotateBob>("Adjust", a => { a.itemRotateBob = bob; a.setSpeed = 400f; a.setLoopLength = 1f; });
+		Frames(1);
+		adjust.gameObject.SetActive(false);
+		Assert.Equal(speed, bob.speed);
+		adjust.gameObject.SetActive(true);
+		Engine.Run(0.6f);
+		Assert.Equal(400f, bob.speed);
+		adjust.gameObject.SetActive(false);
+		Assert.Equal(speed, bob.speed);
 	}
 
 	[Theory]
@@ -163,7 +192,7 @@ public class Issue8Tests : Scene
 	[Fact]
 	public void AContainerShotBlinksCountsOneHitAtATimeAndBreaksIntoStamps()
 	{
-		Pool("Effect", "hit");
+		Pool("Effect", "hit", "boom");
 		Pool("Item");
 		Pool("Bullet");
 		Prefab<ItemStamp>("Item", "stampSmall", null);
@@ -173,9 +202,13 @@ public class Issue8Tests : Scene
 		places[1].position = new Vector3(2f, 1f, 0f);
 		GameObject box = new GameObject("Box");
 		BlinkSprite blink = Build<BlinkSprite>("Blink", b => b.sprite = b.gameObject.AddComponent<tk2dSprite>());
-		ItemHolder holder = Build<ItemHolder>("Holder", h => { h.itemLocations = places; h.effectPoint = h.transform; h.containerLife = 2; h.effectHit = "hit"; h.deactivate = box; h.blink = new Blink[] { blink }; });
+		ItemHolder holder = Build<ItemHolder>("Holder", h => { h.itemLocations = places; h.effectPoint = h.transform; h.containerLife = 2; h.effectHit = "hit"; h.effectDestroy = "boom"; h.deactivate = box; h.blink = new Blink[] { blink }; });
 		StyleManager.itemDropRate = 0f;
 		Frames(1);
+		Destructable crate = Build<Destructable>("Crate", d => { d.gameObject.AddComponent<MeshRenderer>(); d.effectPoint = d.transform; d.containerLife = 1; d.effectHit = "hit"; d.effectDestroy = "boom"; });
+		crate.SendMessage("OnTriggerEnter", shot());
+		Assert.False(crate.gameObject.activeSelf);
+		Assert.NotNull(GameObject.Find("boom"));
 
 		holder.SendMessage("OnTriggerEnter", shot());
 		holder.SendMessage("OnTriggerEnter", shot());

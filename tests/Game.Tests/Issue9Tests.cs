@@ -65,6 +65,7 @@ public class Issue9Tests : Scene
 	{
 		Transform player = Player().transform;
 		Transform platform = Build<PlatformMove>("Platform", p => { p.nodes = new[] { Node(0), Node(4), Node(8) }; p.speed = 5f; }).transform;
+		Transform end = Build<PlatformMove>("End", p => { p.nodes = new[] { Node(1), Node(3) }; p.state = PlatformMove.State.End; p.transform.position = Vector3.left; }).transform;
 		platform.SendMessage("OnTriggerEnter", player.collider);
 		Engine.Run(1.2f);
 		Assert.InRange(platform.position.x, 5.9f, 6.1f);
@@ -73,6 +74,12 @@ public class Issue9Tests : Scene
 		// Turned within a unit of the last node.
 		Assert.InRange(platform.position.x, 2f, 2.3f);
 		Assert.Equal(platform.position.x - 0.1f, player.position.x, 3);
+		// A level reset starts both afresh: up the nodes, and the stopped one moving again.
+		platform.SendMessage("ResetLevel");
+		end.SendMessage("ResetLevel");
+		Engine.Run(1f);
+		Assert.InRange(platform.position.x, 6f, 8f);
+		Assert.InRange(end.position.x, 1.9f, 2.1f);
 	}
 
 	[Fact]
@@ -91,6 +98,20 @@ public class Issue9Tests : Scene
 		platform.SendMessage("OnTriggerExit", player);
 		Engine.Run(1f);
 		Assert.InRange(platform.position.x, 0f, 1f);
+		float left = platform.position.x;
+		platform.SendMessage("ResetLevel");
+		Engine.Run(1f);
+		Assert.Equal(left, platform.position.x);
+
+		// A Loop platform heading back to node 0 turns back when left.
+		Transform loop = Build<PlatformMoveWhenOn>("Loop", p => { p.nodes = new[] { Node(0), Node(4) }; p.state = PlatformMove.State.Loop; p.returnWhenInactive = true; }).transform;
+		loop.SendMessage("OnTriggerEnter", player);
+		Engine.Run(0.8f);
+		left = loop.position.x;
+		loop.SendMessage("OnTriggerExit", player);
+		Engine.Run(0.1f);
+		Assert.True(loop.position.x > left);
+		Assert.Empty(Debug.errors);
 	}
 
 	[Fact]
@@ -183,6 +204,9 @@ public class Issue9Tests : Scene
 		bullet.SendMessage("OnTriggerEnter", hit.GetComponentInChildren<Collider>());
 		Assert.True(bullet.goPlatform.activeSelf && !bullet.goBullet.activeSelf);
 		Assert.False(hit.gameObject.activeSelf);
+		// A second freeze a second later starts the platform's time again.
+		Engine.Run(1f);
+		bullet.SendMessage("OnTriggerEnter", Spawn(bullets, "playerShot").GetComponentInChildren<Collider>());
 		Engine.Run(2.5f);
 		Assert.InRange(bullet.transform.position.x, 0.9f, 1.1f);
 		Assert.True(bullet.platformBlink.blinking);
@@ -305,6 +329,12 @@ public class Issue9Tests : Scene
 		Assert.Single(Spawned(effects, "switchDeathBall"));
 		Assert.Equal(0f, player.position.x);
 		Engine.Run(0.2f);
+		Assert.Equal(exit.position, player.position);
+		// The door can be used again.
+		player.position = Vector3.zero;
+		door.SendMessage("OnTriggerExit", player.collider);
+		door.SendMessage("OnTriggerEnter", player.collider);
+		Engine.Run(0.75f);
 		Assert.Equal(exit.position, player.position);
 	}
 
