@@ -29,14 +29,12 @@ public class PlayerAnimation : MonoBehaviour
 		PlayerBase.SetFacingRight(bIsFlipped);
 		bIsFlipped = !bIsFlipped;
 		print(name+".Flip()");
-		// If the camera tracker is missing, Start then Flip are called again; Start does nothing,
-		// so this repeats until the stack overflows.
+		// If the camera tracker is missing, Start is called and the lead is left as it is.
 		try
 		{
 			cameraTracker.cameraLeadingX *= -1;
 		}catch (System.NullReferenceException){
 			Start();
-			Flip();
 		}
 	}
 	

@@ -149,8 +149,8 @@ public class PlayerAnimationGround : PlayerAnimation
 	{
 		if (fallCounter > 0)
 		{
-			// Drops sharply so one ground frame clears the fall count.
-			fallCounter -= (5000*Time.deltaTime);
+			// Drops sharply so one ground frame clears the fall count, down to 0.
+			fallCounter = Mathf.Max(0, fallCounter - (5000*Time.deltaTime));
 		}
 	}
 	

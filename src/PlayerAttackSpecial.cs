@@ -23,10 +23,14 @@ public class PlayerAttackSpecial : PlayerAttack
     
     protected override void CheckAttack()
     {
-        // Needs the full cost. Otherwise it plays a block sound and shakes the slider instead.
+        // Needs the full cost. Otherwise it plays a block sound and shakes the slider instead. With
+        // the cost, it waits out the base cooldown, as the base would not fire before.
         if( attackCost <= energy )
         {
-            LaunchAttack();
+            if( delayCounter <= 0 )
+            {
+                LaunchAttack();
+            }
         }
         else
         {

@@ -14,7 +14,7 @@ public class PlayerExp : MonoBehaviour
     public UISlider xpBar;
     public UILabel levelLabel;
     
-    void OnLevelLoaded()
+    void OnLevelWasLoaded()
     {
         StartLevel();
     }
@@ -48,14 +48,17 @@ public class PlayerExp : MonoBehaviour
             StartLevel();
         }
         
-        // Example at level 2 with 150 XP: (150 - 75) / 250 = 0.3.
-        xpBar.sliderValue = ( (float)currentExp - (float)expLevels[ currentLevel - 1 ] ) / (float)expLevels[ currentLevel ];
+        // Example at level 2 with 150 XP: (150 - 75) / (250 - 75) = 0.43. The last level has no next
+        // threshold, so its bar stays full.
+        xpBar.sliderValue = currentLevel < expLevels.Length ? ( (float)currentExp - (float)expLevels[ currentLevel - 1 ] )
+            / (float)( expLevels[ currentLevel ] - expLevels[ currentLevel - 1 ] ) : 1;
     }
     
     public void CheckLevel()
     {
-        // Raises at most one level per call, even if a gain passes two thresholds.
-        if( currentExp >= expLevels[ currentLevel ] )
+        // Raises at most one level per call, even if a gain passes two thresholds, and none past the
+        // last threshold.
+        if( currentLevel < expLevels.Length && currentExp >= expLevels[ currentLevel ] )
         {
             currentLevel++;
             UpdateLevel();

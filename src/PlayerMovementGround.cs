@@ -337,10 +337,6 @@ public class PlayerMovementGround : PlayerMovement {
 		}
 
 		void OnTriggerExit (Collider other) {
-			if (PlayerBase.state == PlayerBase.State.Dead || PlayerBase.state == PlayerBase.State.Switching) {
-				return;
-			}
-
 			switch (other.tag) {
 				case ("WallJumpLeft"):
 					this.touchingWallJumpLeft--;
@@ -357,6 +353,10 @@ public class PlayerMovementGround : PlayerMovement {
 				case ("LadderBottom"):
 					touchingLadderBottom --;
 					break;
+			}
+
+			if (PlayerBase.state == PlayerBase.State.Dead || PlayerBase.state == PlayerBase.State.Switching) {
+				return;
 			}
 
 			if (this.touchingWallJumpLeft == 0 && this.touchingWallJumpRight == 0) {

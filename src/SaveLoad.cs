@@ -24,8 +24,20 @@ public static class SaveLoad
         {
             BinaryFormatter formatter = new BinaryFormatter();
             FileStream file = File.Open(Application.persistentDataPath + "/saveData.chesterIsCool", FileMode.Open);
-            SaveData.current = (SaveData)formatter.Deserialize(file);
-            file.Close();
+            try
+            {
+                SaveData.current = (SaveData)formatter.Deserialize(file);
+            }
+            catch (System.Runtime.Serialization.SerializationException)
+            {
+                // A corrupt save, or one of an older format, is not read: the game starts on new data.
+                NewData();
+                return;
+            }
+            finally
+            {
+                file.Close();
+            }
             dataLoaded = true;
             Debug.Log("DataLoaded");
             Debug.Log(SaveData.current.levelDataManager);

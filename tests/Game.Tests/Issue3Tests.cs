@@ -57,6 +57,19 @@ public class GameFlowTests : Scene
 		Build<ButtonDeleteSaveData>("Delete", b => b.startLabel = label).SendMessage("OnClick");
 		Assert.Equal("Start", label.text);
 		Assert.Equal(0, SaveData.current.stamps);
+
+		// A save that cannot be read starts new data, and the next load saves over it.
+		Engine.Reset();
+		SaveLoad.dataLoaded = false;
+		File.WriteAllText(Application.persistentDataPath + "/saveData.chesterIsCool", "corrupt");
+		Persistent("_DontDestroy").AddComponent<SaveDataOnLoaded>();
+		Boot();
+		Engine.Run(4.1f);
+		Assert.Empty(Debug.errors);
+		Assert.Equal("startMenu", Application.loadedLevelName);
+		Assert.False(SaveLoad.dataLoaded);
+		SaveLoad.Load();
+		Assert.True(SaveLoad.dataLoaded);
 	}
 
 	[Fact]

@@ -298,6 +298,9 @@ public class Issue6Tests : Scene
 		CharacterManager.AddExp(50);
 		Assert.Equal(2, exp.currentLevel);
 		Assert.Equal("Lv.2", exp.levelLabel.text);
-		Assert.Equal(25f / 250f, exp.xpBar.sliderValue, 3);
+		Assert.Equal(25f / 175f, exp.xpBar.sliderValue, 3);
+		foreach (int gain in new[] { 150, 500, 750, 10 }) CharacterManager.AddExp(gain);
+		Assert.Equal("Lv.5", exp.levelLabel.text);
+		Assert.Equal(1f, exp.xpBar.sliderValue);
 	}
 }

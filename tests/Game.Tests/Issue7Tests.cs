@@ -153,6 +153,11 @@ public class Issue7Tests : Scene
 		Jump(false);
 		Jump();
 		Assert.Equal(9.6f - 2.4f, V.y, 3);
+		// A landing from a fall leaves the next fall its short wait for the jump pose.
+		Jump(false);
+		Step(12);
+		for (int i = 0; i < 2; i++) { body.isGrounded = true; Step(2); body.isGrounded = false; Step(20); }
+		Assert.True(Plays("jump"));
 	}
 
 	[Fact]
@@ -204,6 +209,15 @@ public class Issue7Tests : Scene
 		Assert.Equal(PlayerBase.State.Air, PlayerBase.state);
 		Step(30);
 		Assert.Equal(10, body.gameObject.layer);
+		// A ladder left while dead is no longer there to grab.
+		body.SendMessage("OnTriggerEnter", ladder);
+		PlayerBase.state = PlayerBase.State.Dead;
+		body.SendMessage("OnTriggerExit", ladder);
+		Assert.Equal(PlayerBase.State.Dead, PlayerBase.state);
+		PlayerBase.state = PlayerBase.State.Air;
+		Input.SetAxis("Vertical", 1f);
+		Step(2);
+		Assert.Equal(PlayerBase.State.Air, PlayerBase.state);
 	}
 
 	[Fact]
@@ -256,6 +270,10 @@ public class Issue7Tests : Scene
 		Assert.True(AudioController.IsPlaying("shipShiftRL"));
 		Step(25);
 		Assert.Equal(180f, ship.transform.localEulerAngles.y, 3);
+		ship.cameraTracker = null;
+		Tap(KeyCode.Space);
+		Step(25);
+		Assert.Equal(0f, ship.transform.localEulerAngles.y, 3);
 	}
 
 	[Fact]
@@ -344,7 +362,7 @@ public class Issue7Tests : Scene
 	{
 		Player<PlayerMovementGround>(m => { attack.enabled = false; attack.bulletName = "shot"; attack.attackDelay = 0.5f; }, typeof(PlayerAttackAuto));
 		AutoAttack auto = Build<AutoAttack>("AutoItem", a => a.enableOn = "chester");
-		Step(1);
+		Step(40);
 		Assert.Single(Bullets("shot"));
 		Step(26);
 		Assert.Equal(2, Bullets("shot").Length);
@@ -365,10 +383,12 @@ public class Issue7Tests : Scene
 		Tap(KeyCode.X);
 	}
 
-	[Fact]
-	public void SpecialAttackSpendsEnergyAndBlocksWhenShort()
+	[Theory]
+	[InlineData(typeof(PlayerAttackSpecial))]
+	[InlineData(typeof(PlayerAttackSpecialShip))]
+	public void SpecialAttackSpendsEnergyAndBlocksWhenShort(Type type)
 	{
-		Special(typeof(PlayerAttackSpecial), s => s.bulletName = "shot");
+		Special(type, s => { s.bulletName = "shot"; s.attackDelay = 3f; });
 		Assert.Single(Bullets("shot"));
 		Assert.Equal(0f, slider.sliderValue);
 		Assert.Equal("SPECIAL", GameObject.Find("Label_GiantAlert").GetComponent<UILabel>().text);
@@ -380,6 +400,10 @@ public class Issue7Tests : Scene
 		// rechargeRate 5 a second refills the 10 energy in two seconds.
 		Step(100);
 		Assert.Equal(1f, slider.sliderValue, 2);
+		// Pressed while the cooldown runs, it spends nothing.
+		Tap(KeyCode.X);
+		Assert.Equal(1f, slider.sliderValue, 2);
+		Step(50);
 		Tap(KeyCode.X);
 		Assert.Equal(2, Bullets("shot").Length);
 	}
