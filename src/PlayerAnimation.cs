@@ -29,12 +29,14 @@ public class PlayerAnimation : MonoBehaviour
 		PlayerBase.SetFacingRight(bIsFlipped);
 		bIsFlipped = !bIsFlipped;
 		print(name+".Flip()");
-		// If the camera tracker is missing, Start is called and the lead is left as it is.
+		// If the camera tracker is missing, Start is called and only the lead is tried again, so the
+		// character is not flipped twice; with no tracker the lead is left as it is.
 		try
 		{
 			cameraTracker.cameraLeadingX *= -1;
 		}catch (System.NullReferenceException){
 			Start();
+			if (cameraTracker != null) cameraTracker.cameraLeadingX *= -1;
 		}
 	}
 	
