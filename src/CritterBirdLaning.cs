@@ -108,7 +108,7 @@ public class CritterBirdLaning : CritterBase
 	
 	protected virtual void LandingForce()
 	{
-		// Landing lowers vertical speed steadily, so the bird keeps sinking.
+		// Landing lowers vertical speed steadily, so the bird sinks until it touches Ground.
 		currentVelocity.y -= landingSpeed*Time.deltaTime;
 	}
 	
