@@ -3,9 +3,9 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class Issue9Tests : Scene
+public class WorldTests : Scene
 {
-	public Issue9Tests()
+	public WorldTests()
 	{
 		SaveLoad.NewData();
 		Rates(1f);

@@ -5,9 +5,9 @@ using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
-public class Issue8Tests : Scene
+public class ItemShopAndBestiaryTests : Scene
 {
-	public Issue8Tests()
+	public ItemShopAndBestiaryTests()
 	{
 		SaveLoad.NewData();
 		ItemManager.pickedUpItems.Clear();

@@ -3,12 +3,12 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-public class Issue4Tests : Scene
+public class StyleAndTimeTests : Scene
 {
 	GameObject cam;
 	StyleManager manager;
 
-	public Issue4Tests()
+	public StyleAndTimeTests()
 	{
 		SaveLoad.NewData();
 		LevelData.requiredStyles = new List<int>();

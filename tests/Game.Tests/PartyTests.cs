@@ -3,13 +3,13 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>The party in a level: _CharacterManager, its characters and what they reach for.</summary>
-public class Issue6Tests : Scene
+public class PartyTests : Scene
 {
 	CharacterManager manager;
 	LifeManager lifeManager;
 	GameObject deathMenu;
 
-	public Issue6Tests()
+	public PartyTests()
 	{
 		SaveLoad.NewData();
 		SaveData.current.levelDataManager.levelType = LevelDataManager.LevelType.level;

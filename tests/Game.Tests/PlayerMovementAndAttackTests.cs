@@ -4,14 +4,14 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class Issue7Tests : Scene
+public class PlayerMovementAndAttackTests : Scene
 {
 	CharacterController body;
 	PlayerAnimationGround anim;
 	PlayerAttack attack;
 	UISlider slider;
 
-	public Issue7Tests()
+	public PlayerMovementAndAttackTests()
 	{
 		PlayerBase.state = PlayerBase.State.Air;
 		PlayerBase.frozen = PlayerBase.grounded = false;
