@@ -180,10 +180,7 @@ namespace UnityEngine
 		public AudioClip audioClip { get { return data.Length == 0 ? null : new AudioClip { name = Path.GetFileNameWithoutExtension(url) }; } }
 		public void Dispose() { }
 	}
-}
 
-namespace UnityEngine
-{
 	public sealed class ImageEffectTransformsToLDR : Attribute { }
 
 	public class SkinnedMeshRenderer : Renderer

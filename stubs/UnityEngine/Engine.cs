@@ -53,7 +53,7 @@ namespace UnityEngine
 			{
 				if (i.at > Time.time + 1e-5f || !invokes.Contains(i)) continue;
 				invokes.Remove(i);
-				if (i.owner.destroyed) { invokes.Remove(i); continue; }
+				if (i.owner.destroyed) continue;
 				Call(i.owner, i.method);
 			}
 			foreach (Coroutine c in coroutines.ToArray())

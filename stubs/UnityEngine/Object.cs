@@ -46,8 +46,6 @@ namespace UnityEngine
 			return Engine.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).Where(c => type.IsInstanceOfType(c)).ToArray();
 		}
 		public static T[] FindObjectsOfType<T>() where T : Object { return FindObjectsOfType(typeof(T)).Cast<T>().ToArray(); }
-
-		internal Object ShallowCopy() { Object o = (Object)MemberwiseClone(); return o; }
 	}
 
 	public sealed class GameObject : Object

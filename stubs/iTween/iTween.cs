@@ -42,7 +42,7 @@ public class iTween : MonoBehaviour
 	public static void MoveTo(GameObject go, Hashtable h)
 	{
 		iTween t = Launch(go, h, Kind.Move);
-		t.local = h.Contains("islocal") && (bool)new Hashtable(h, StringComparer.OrdinalIgnoreCase)["islocal"];
+		t.local = t.args.Contains("islocal") && (bool)t.args["islocal"];
 		t.from = t.local ? go.transform.localPosition : go.transform.position;
 		t.to = t.args.Contains("position") ? (t.args["position"] is Transform ? ((Transform)t.args["position"]).position : (Vector3)t.args["position"]) : Axes(t.args, t.from);
 	}
