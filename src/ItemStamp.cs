@@ -20,7 +20,7 @@ public class ItemStamp : Item {
 			AddStamps(stampValue);
 		} else {
 			// A mid-air catch pays 1.5x rounded up, e.g. value 1 gives 2 and value 3 gives 5.
-			AddStamps((int)System.Math.Ceiling((double)(stampValue * 1.5f)));
+			AddStamps((int)System.Math.Ceiling(stampValue * 1.5f));
 		}
 		
 		base.Pickup();
