@@ -68,7 +68,7 @@ public class AlertManager : MonoBehaviour
 		uiBackground = setUiBackground;
 		panelLevelComplete = setPanelLevelComplete;
 		GrabGiantAlerts();
-		pauseAlertBox = (PanelPause)setPauseAlertBox.GetComponent<PanelPause>();
+		pauseAlertBox = setPauseAlertBox.GetComponent<PanelPause>();
 		pauseAlertText = setPauseAlertText;
 		// The giant alert starts hidden after every setup; SetGiantAlert reactivates it.
 		giantAlertBox.gameObject.SetActive(false);
