@@ -15,8 +15,8 @@ public class CameraMovement : MonoBehaviour {
 	/// Static buffers are shared by every instance, so only one CameraMovement should run at a
 	/// time.
 	/// </summary>
-	private static float[] lastX100 = new float[sampleCount];
-	private static float[] lastY100 = new float[sampleCount];
+	private static float[] lastMovesX = new float[sampleCount];
+	private static float[] lastMovesY = new float[sampleCount];
 	private Vector3 lastPosition;
 	private int lastIndex;
 
@@ -25,8 +25,8 @@ public class CameraMovement : MonoBehaviour {
 	}
 
 	private void Update () {
-		lastY100[lastIndex] = transform.position.y - lastPosition.y;
-		lastX100[lastIndex] = transform.position.x - lastPosition.x;
+		lastMovesY[lastIndex] = transform.position.y - lastPosition.y;
+		lastMovesX[lastIndex] = transform.position.x - lastPosition.x;
 		lastIndex++;
 
 		// Ring buffer: the index wraps so the oldest sample is overwritten.
@@ -44,7 +44,7 @@ public class CameraMovement : MonoBehaviour {
 	/// </summary>
 	public static float MovementX() {
 		float totalX = 0;
-		foreach(float lastX in lastX100) {
+		foreach(float lastX in lastMovesX) {
 			totalX += lastX;
 		}
 		return totalX / sampleCount;
@@ -52,7 +52,7 @@ public class CameraMovement : MonoBehaviour {
 
 	public static float MovementY() {
 		float totalY = 0;
-		foreach(float lastY in lastY100) {
+		foreach(float lastY in lastMovesY) {
 			totalY += lastY;
 		}
 		return totalY / sampleCount;
